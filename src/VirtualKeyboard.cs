@@ -1,0 +1,350 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+public class OnScreenKeyboard
+{
+	private Rectangle boundaries;
+	private int key_sz;
+	private int line;
+	private int column;
+	private Point key;
+	private char key_pressed;
+	private Rectangle key_area;
+	private int[] start_x;
+	
+	/// <summary>
+	/// Each row is one string and a key's column is its index in that string. '~' is backspace, '|'
+	/// is enter and '`' is the shift key; these characters are matched in ProcessKeyPress. Row 3
+	/// holds only the space bar.
+	/// </summary>
+	private string[] low_keys = {"qwertyuiop~", "asdfghjkl|", "`zxcvbnm,."," "};
+	/// <summary>
+	/// caps_keys must keep exactly the same layout as low_keys, because both are indexed with the
+	/// same point.
+	/// </summary>
+	private string[] caps_keys = {"QWERTYUIOP~", "ASDFGHJKL|", "`ZXCVBNM,."," "};
+	
+	private string answer = "";
+	
+	public string[] captions;
+	private int msgColumn;
+	private int msgLine;
+	
+	private bool caps = false;
+	
+	public delegate void KeyPressHandler(object sender, RedrawEventArgs e);
+	private KeyPressHandler KeyPress;
+	
+	private EventHandler OkPress;
+	
+	public string Text
+	{
+		get { return answer; }
+		set { answer = value; }
+	}
+	
+	public void Draw(Graphics grfx, Rectangle boundaries, bool pressed)
+	{
+		// The caption and answer field above the keyboard are drawn only when the area to redraw
+		// starts above the keyboard.
+		if (boundaries.Top < this.boundaries.Top)
+		{
+			Rectangle boundaries1 = new Rectangle(boundaries.X, boundaries.Y, boundaries.Width, boundaries.Height);
+			// msgColumn is the top of the field image on screen. The source rectangle is shifted
+			// up by it, so that drawing starts at row 0 of the image.
+			if (boundaries1.Y < msgColumn)
+				boundaries1.Y = msgColumn;
+			boundaries1.Height = this.boundaries.Top - boundaries1.Top;
+			Rectangle rectangle1 = new Rectangle(boundaries1.X, boundaries1.Y - msgColumn, boundaries1.Width, boundaries1.Height);
+			grfx.DrawImage(GraphicsAssets.SelectAboveKeyboardField(), boundaries1, rectangle1, GraphicsUnit.Pixel);
+			
+			// draw lines
+			for (int i = 0; i < captions.Length; i++)
+			{
+				BitmapText.DrawText(grfx, captions[i], new Point((GraphicsAssets.SelectAboveKeyboardField().Width - BitmapText.MeasureText(captions[i])) / 2, msgColumn + BitmapText.GetGlyphHeight()/2 + BitmapText.GetGlyphHeight() * i));
+			}
+			
+			// The underscore serves as the cursor at the end of the typed text.
+			string answer1 = answer + "_";
+			BitmapText.DrawText(grfx, answer1, new Point((GraphicsAssets.SelectAboveKeyboardField().Width - BitmapText.MeasureText(answer1)) / 2, msgLine));
+		}
+		
+		Rectangle clip = new Rectangle(Math.Max(boundaries.X, this.boundaries.X),
+		                          Math.Max(boundaries.Y, this.boundaries.Y),
+		                          Math.Min(boundaries.Width, this.boundaries.Width),
+		                          Math.Min(boundaries.Height, this.boundaries.Height));
+		// clip is in screen coordinates and clip2 is the same area in the keyboard image's own
+		// coordinates.
+		Rectangle clip2 = new Rectangle(clip.X - this.boundaries.X, clip.Y - this.boundaries.Y, clip.Width, clip.Height);
+		
+		if (pressed)
+		{
+			if (caps)
+			{
+				grfx.DrawImage(GraphicsAssets.SelectKeyboardHigherPushed(), clip, clip2, GraphicsUnit.Pixel);
+			}
+			else
+			{
+				grfx.DrawImage(GraphicsAssets.SelectKeyboardLowerPushed(), clip, clip2, GraphicsUnit.Pixel);
+			}
+		}
+		else
+		{
+			if (caps)
+			{
+				grfx.DrawImage(GraphicsAssets.SelectKeyboardHigher(), clip, clip2, GraphicsUnit.Pixel);
+			}
+			else
+			{
+				grfx.DrawImage(GraphicsAssets.SelectKeyboardLower(), clip, clip2, GraphicsUnit.Pixel);
+			}
+		}
+	}
+	
+	public void ReleaseKey(int x, int y)
+	{
+		// A key acts on release, and only if the press landed on a key. The release position is
+		// not checked, so moving off the key before releasing still types it.
+		if (key_pressed != '\0')
+		{
+			ProcessKeyPress();
+			
+			if (KeyPress != null)
+				KeyPress(this, new RedrawEventArgs(false, key_area));
+		}
+		key_pressed = '\0';
+	}
+	
+	private void ProcessKeyPress()
+	{
+		if (AppSettings.ShowHints)
+		{
+			SoundClip.PlayFile(Path.Combine(AppSettings.ExecutableDirectory, AppSettings.PressSoundFile));
+		}
+		
+		bool repaint = false;
+		switch (key_pressed)
+		{
+			case '~':
+				{
+					if (answer.Length > 0)
+					{
+						answer = answer.Substring(0, answer.Length - 1);
+						repaint = true;
+					}
+					break;
+				}
+			case '|':
+				{
+					if (OkPress != null)
+						OkPress(this, new System.EventArgs());
+					break;
+				}
+			case '`':
+				{
+					caps = !caps;
+					
+					if (KeyPress != null)
+					{
+						// Shift changes every key cap, so the whole keyboard is redrawn starting
+						// from the top of its image.
+						Rectangle clip = this.boundaries;
+						clip.Y = 0;
+						KeyPress(this, new RedrawEventArgs(false, clip));
+					}
+					
+					break;
+				}
+			default:
+				{
+					// The answer is limited to 20 characters. Further keys are refused and play
+					// the deny sound when hints are on.
+					if (answer.Length < 20)
+					{
+						answer = answer + key_pressed;
+						repaint = true;
+					}
+					else if (AppSettings.ShowHints)
+					{
+						SoundClip.PlayFile(Path.Combine(AppSettings.ExecutableDirectory, AppSettings.DenySoundFile));
+					}
+					break;
+				}
+		}
+		
+		// Redraws only the answer line. msgLine is made relative to the keyboard top so the area
+		// lines up with the other redraw areas.
+		if (repaint)
+			KeyPress(this, new RedrawEventArgs(false, new Rectangle(0, msgLine - boundaries.Top, GraphicsAssets.SelectLetters().Width, GraphicsAssets.SelectLetters().Height)));
+	}
+	
+	public void PressKey(int x, int y)
+	{
+		key = NativeGetPointWhere(x, y);
+		
+		if (key.X >= 0 && key.Y >= 0)
+		{
+			key_pressed = GetKeyCharWhere(key);
+			key_area = GetKeyArea(key, key_pressed);
+			// invalidate here
+			if (KeyPress != null)
+				KeyPress(this, new RedrawEventArgs(true, key_area));
+		}
+
+	}
+	
+	private Rectangle GetKeyArea(Point point, char key_char)
+	{
+		Rectangle result = new Rectangle();
+		
+		switch (key_char)
+		{
+			case ' ':
+				// The space bar is six keys wide and starts at the row's first key.
+				result.Y = point.Y * key_sz;
+				result.X = start_x[point.Y];
+				result.Width = key_sz * 6;
+				result.Height = key_sz;
+				break;
+			case '|':
+				result.Y = point.Y * key_sz;
+				// Enter covers the last two key slots of its row.
+				result.X = start_x[point.Y] + (low_keys[point.Y].Length - 2) * (key_sz + column) + column;
+				result.Width = (key_sz + column) * 2;
+				result.Height = key_sz;
+				break;
+			case '`':
+				// The shift key sits in row 3, left of the space bar.
+				result.Y = 3 * key_sz;
+				result.X = line / 3;
+				result.Width = key_sz * 5 / 3;
+				result.Height = key_sz;
+				break;
+			default:
+				result.Y = point.Y * key_sz;
+				result.X = start_x[point.Y] + point.X * (key_sz + column);
+				result.Width = key_sz;
+				result.Height = key_sz;
+				break;
+		}
+		return result;
+	}
+	
+	internal void HandleKeyDown(KeyEventArgs e)
+	{
+	}
+	
+	internal void HandleKeyUp(KeyEventArgs e)
+	{
+	}
+
+	/// <summary>
+	/// Mouse position to internal coordinates in virtual keyboard.
+	/// </summary>
+	private Point NativeGetPointWhere(int x, int y)
+	{
+		int mPosX = x - boundaries.X;
+		int mPosY = y - boundaries.Y;
+		
+		Point result = new Point(-1, -1);
+		
+		// Any row outside 0 to 4 means the press is outside the keyboard.
+		result.Y = mPosY / key_sz;
+		if (result.Y > 4 || result.Y < 0)
+			return new Point(-1, -1);
+		
+		result.X = (mPosX - start_x[result.Y]) / (key_sz + column);
+		
+		// A press left of row 3's first key, but not in the left margin, is the shift key. It is
+		// reported as the marker point (100, 100), which GetKeyCharWhere maps to '`'.
+		if (result.Y == 3 && mPosX < start_x[result.Y] - column && mPosX > column)
+		{
+			return new Point(100, 100); //special key
+		}
+		
+		if (result.X < 0 || result.X >= low_keys[result.Y].Length)
+			return new Point(-1, -1);
+
+		return result;
+	}
+	
+	private char GetKeyCharWhere(Point point)
+	{
+		if (point.X == 100 && point.Y == 100)
+			return '`';
+		
+		char key_char;
+
+		if (caps)
+		{
+			// An index past the end of a row yields '\0', which ReleaseKey treats as no key
+			// pressed.
+			try
+			{
+				key_char = caps_keys[point.Y][point.X];
+			}
+			catch
+			{
+				key_char = '\0';
+			}
+		}
+		else
+		{
+			try
+			{
+				key_char = low_keys[point.Y][point.X];
+			}
+			catch
+			{
+				key_char = '\0';
+			}
+		}
+		return key_char;
+	}
+	
+	/// <summary>
+	/// Synchronized locks on the instance, so concurrent subscribers don't lose each other's
+	/// handlers.
+	/// </summary>
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+	public void AddKeyPressed(KeyPressHandler handler)
+	{
+		this.KeyPress += handler;
+	}
+	
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+	public void RemoveKeyPressed(KeyPressHandler handler)
+	{
+		this.KeyPress -= handler;
+	}
+	
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+	public void AddEntered(EventHandler handler)
+	{
+		this.OkPress += handler;
+	}
+	
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+	public void RemoveEntered(EventHandler handler)
+	{
+		this.OkPress -= handler;
+	}
+
+}
+
+/// <summary>
+/// Event Args class for virtual keyboard.
+/// </summary>
+public class RedrawEventArgs:EventArgs
+{
+	public bool Pressed;
+	public Rectangle Area;
+	
+	public RedrawEventArgs(bool pressed, Rectangle update_area)
+	{
+		this.Pressed = pressed;
+		this.Area = update_area;
+	}
+}
