@@ -293,3 +293,14 @@ public class BitmapText
     static public short[] GlyphOffsets = GraphicsAssets.SelectShorts();
     static public int SpaceWidth = GraphicsAssets.SelectLetters().Height / 3;
 }
+
+/// <summary>
+/// The difficulty chosen in the options; CLASSIC is the default before any is chosen.
+/// </summary>
+public enum ChunkMode
+{
+    CLASSIC,
+    Newbie,
+    Player,
+    Expert
+}

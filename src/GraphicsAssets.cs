@@ -16,6 +16,25 @@ public class GraphicsAssets
   public static byte[] FallbackBytes;
   public static short[] FallbackShorts;
 
+  /// <summary>
+  /// The Letters strips that ship hold 91 glyphs of one width: 6 pixels in the 320x240 set and 12
+  /// in the 640x480 set.
+  /// </summary>
+  static GraphicsAssets()
+  {
+    PrimaryBytes = new byte[91];
+    PrimaryShorts = new short[91];
+    FallbackBytes = new byte[91];
+    FallbackShorts = new short[91];
+    for (int i = 0; i < 91; i++)
+    {
+      PrimaryBytes[i] = 6;
+      PrimaryShorts[i] = (short) (i * 6);
+      FallbackBytes[i] = 12;
+      FallbackShorts[i] = (short) (i * 12);
+    }
+  }
+
   public GraphicsAssets()
   {
   }

@@ -494,7 +494,7 @@ public class LinesGameControl : System.Windows.Forms.Control
 									}
 									else
 									{
-										AppSettings.Level = scores.TopScore();
+										AppSettings.Level = scores.TopScore;
 										DoExit();
 									}
 								}

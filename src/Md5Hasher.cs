@@ -266,3 +266,13 @@ class Md5Hasher {
 		this.padding=block;
 	}
 }
+/// <summary>
+/// The hashing context: AltWordsA the 64-bit bit count (low word first), AltWordsB the four state
+/// words, AltBytesA the 64-byte input buffer and AltBytesB the 16-byte digest.
+/// </summary>
+struct BufferPairB {
+	public uint[] AltWordsA;
+	public uint[] AltWordsB;
+	public byte[] AltBytesA;
+	public byte[] AltBytesB;
+}

@@ -13,6 +13,15 @@ public partial class OptionsPanel
 	private OnScreenKeyboard.KeyPressHandler	redrawHandler;
 	private PageNavigator.PageSelectedHandler	resultHandler;
 
+	public OptionsPanel(int width, int height, int ceil, int yDelta)
+	{
+		this.width = width;
+		this.height = height;
+		area = new Rectangle(0, 0, width, height);
+		rowHeight = yDelta;
+		checkOffset = 5*ceil;
+	}
+
 	public void DrawOptions(Graphics grfx, Rectangle draw_area)
 	{
 		Rectangle clipRect = new Rectangle(draw_area.X, draw_area.Y, draw_area.Width, draw_area.Height);

@@ -11,6 +11,34 @@ public class PageNavigator
 	private int m_pageCount;
 	private StepKind m_pressedType;
 
+	public PageNavigator(int width, int height)
+	{
+		m_width = width;
+		m_height = height;
+		m_rect = new Rectangle(0, 0, width, height);
+		Lines = new string[0];
+	}
+
+	public void SetLayout(Phase layout)
+	{
+		Layout = layout;
+	}
+
+	public void SetLines(string[] lines)
+	{
+		Lines = lines;
+	}
+
+	public void AddRedrawRequested(OnScreenKeyboard.KeyPressHandler handler)
+	{
+		RedrawRequested += handler;
+	}
+
+	public void AddPageSelected(PageSelectedHandler handler)
+	{
+		PageSelected += handler;
+	}
+
 	#region Properties
 
 	#region Strings
@@ -340,4 +368,35 @@ public class PageSelectedEventArgs : System.EventArgs
 	{
 		Button = type;
 	}
+}
+
+/// <summary>
+/// The page layouts. Each has a second name, the one LinesGameControl uses: Countdown is the plain
+/// title page, Scores the score table, Message the paged text with Next/OK and Question the Yes/No
+/// page.
+/// </summary>
+public enum Phase
+{
+	Menu = 0,
+	Competition = 1,
+	Detail = 2,
+	Help = 3,
+	Countdown = Menu,
+	Scores = Competition,
+	Message = Detail,
+	Question = Help
+}
+
+/// <summary>
+/// The button pressed on a page. The pages raise Back for OK/Next and Menu/Exit for Yes/No; Ok and
+/// Yes are the same values under the names their handlers test.
+/// </summary>
+public enum StepKind
+{
+	None = 0,
+	Back = 1,
+	Menu = 2,
+	Exit = 3,
+	Ok = Back,
+	Yes = Menu
 }

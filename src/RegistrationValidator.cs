@@ -14,3 +14,17 @@ class RegistrationValidator
 
 
 }
+
+/// <summary>
+/// The hashes of the registration codes that are accepted. No code is known, so the list holds
+/// none and every code is refused.
+/// </summary>
+class HashBlocklist
+{
+	private string[] hashes = new string[0];
+
+	internal bool Contains(string hash)
+	{
+		return System.Array.IndexOf(hashes, hash) >= 0;
+	}
+}

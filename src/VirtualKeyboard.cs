@@ -39,6 +39,22 @@ public class OnScreenKeyboard
 	
 	private EventHandler OkPress;
 	
+	public OnScreenKeyboard(int x, int y, int width, int height, int line, int column, int margin)
+	{
+		boundaries = new Rectangle(x, y, width, height);
+		// Four rows of square keys fill the keyboard image.
+		key_sz = height / 4;
+		this.line = line;
+		this.column = column;
+		// Rows 1 and 2 are indented by half a key and a key. Row 3's space bar starts right of the
+		// shift key that GetKeyArea puts at line / 3. Row 4 lies below the keys: its start is past
+		// the right edge, so no key is found there.
+		start_x = new int[] { margin, margin + key_sz / 2, margin + key_sz, line / 3 + key_sz * 5 / 3 + column, width + key_sz + column };
+		// The caption field holds six text lines above the keyboard; the answer is two lines up.
+		msgColumn = y - 6 * line;
+		msgLine = y - 2 * line;
+	}
+	
 	public string Text
 	{
 		get { return answer; }
