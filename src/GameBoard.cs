@@ -313,7 +313,7 @@ public partial class GameBoard:Control
 		pressX = e.X;
 		pressY = e.Y;
 		
-		GetCellPosWhere(pressX, pressY);
+		SelectCell(GetCellPosWhere(pressX, pressY));
 		
 		if (menu_pressed)
 		{
@@ -716,7 +716,7 @@ public partial class GameBoard:Control
 	internal void DrawCounters()
 	{
 		// Covers the three "next ball" slots in the header.
-		Rectangle setup_area = new System.Drawing.Rectangle((boundWidth - cell_sz * 3) / 2, y0 - cell_sz - x0, palleteSize * 4, palleteSize);
+		Rectangle setup_area = new System.Drawing.Rectangle((boundWidth - cell_sz * 3) / 2, y0 - cell_sz - x0, palleteSize * 4, cell_sz);
 		Redraw(setup_area);
 	}
 	

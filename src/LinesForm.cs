@@ -23,6 +23,61 @@ public class LinesForm : Form
 		board.Visible = false;
 		Controls.Add(menu);
 		Controls.Add(board);
+
+		menu.AddFinished(new EventHandler(OnNewGame));
+		menu.AddResumeRequested(new EventHandler(OnResume));
+		board.AddNewGame(new EventHandler(OnMenu));
+		board.AddAnimationFinished(new EventHandler(OnBoardSettled));
+	}
+
+	private void OnNewGame(object sender, EventArgs e)
+	{
+		// The menu puts the score table's top score in AppSettings.Level just before it finishes.
+		board.BestScore = AppSettings.Level;
+		board.StartGame();
+		ShowBoard();
+	}
+
+	private void OnResume(object sender, EventArgs e)
+	{
+		ShowBoard();
+	}
+
+	private void OnMenu(object sender, EventArgs e)
+	{
+		menu.CanContinue = true;
+		ShowMenu();
+	}
+
+	private void OnBoardSettled(object sender, EventArgs e)
+	{
+		if (board.CountEmptyCells() == 0)
+		{
+			menu.CanContinue = false;
+			menu.SetScoreAndShowGameOver(board.Score);
+			ShowMenu();
+		}
+	}
+
+	private void ShowMenu()
+	{
+		board.Visible = false;
+		menu.Visible = true;
+		menu.RedrawRegion(menu.ClientRectangle);
+		menu.Focus();
+	}
+
+	private void ShowBoard()
+	{
+		menu.Visible = false;
+		board.Visible = true;
+		board.Focus();
+	}
+
+	protected override void OnClosing(CancelEventArgs e)
+	{
+		menu.SaveAll();
+		base.OnClosing(e);
 	}
 
 	[STAThread]
