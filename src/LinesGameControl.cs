@@ -386,8 +386,9 @@ public class LinesGameControl : System.Windows.Forms.Control
 			case GameState.EnterCode:
 			{
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+				bool valid = new RegistrationValidator().IsValidCode(highControl.Text, 0);
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-				DoDrawing(ScreenKind.RegistrationThanks); 
+				DoDrawing(valid ? ScreenKind.RegistrationThanks : ScreenKind.RegistrationFailed); 
 				break;
 			}
 		}

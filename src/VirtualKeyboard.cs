@@ -248,12 +248,38 @@ public class OnScreenKeyboard
 		return result;
 	}
 	
+	/// <summary>
+	/// A key of a real keyboard presses the key of the layout that shows it: letters as the shift
+	/// state says, space, backspace as '~' and enter as '|'.
+	/// </summary>
 	internal void HandleKeyDown(KeyEventArgs e)
 	{
+		char key_char = '\0';
+		if (e.KeyCode == Keys.Back)
+			key_char = '~';
+		else if (e.KeyCode == Keys.Enter)
+			key_char = '|';
+		else if (e.KeyCode == Keys.Space)
+			key_char = ' ';
+		else if (e.KeyCode == Keys.Oemcomma)
+			key_char = ',';
+		else if (e.KeyCode == Keys.OemPeriod)
+			key_char = '.';
+		else if (e.KeyCode >= Keys.A && e.KeyCode <= Keys.Z)
+			key_char = caps ? (char) e.KeyCode : char.ToLower((char) e.KeyCode);
+		
+		string[] keys = caps ? caps_keys : low_keys;
+		for (int row = 0; row < keys.Length; row++)
+		{
+			int index = keys[row].IndexOf(key_char);
+			if (key_char != '\0' && index >= 0)
+				PressKey(boundaries.X + start_x[row] + index * (key_sz + column) + key_sz / 2, boundaries.Y + row * key_sz + key_sz / 2);
+		}
 	}
 	
 	internal void HandleKeyUp(KeyEventArgs e)
 	{
+		ReleaseKey(0, 0);
 	}
 
 	/// <summary>

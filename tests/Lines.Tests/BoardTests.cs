@@ -42,16 +42,6 @@ public class BoardTests
 		return count;
 	}
 
-	/// <summary>A full board in five colours (2 to 6) with no run of two in any direction.</summary>
-	static int[,] Pattern()
-	{
-		int[,] map = new int[9, 9];
-		for (int x = 0; x < 9; x++)
-			for (int y = 0; y < 9; y++)
-				map[x, y] = (x + 2 * y) % 5 + 2;
-		return map;
-	}
-
 	[Fact]
 	public void NewGameDropsThreeBallsAndShowsNextColoursAndBest()
 	{
@@ -148,7 +138,7 @@ public class BoardTests
 	public void DropThatCompletesALineRemovesIt()
 	{
 		StartGame();
-		int[,] map = Pattern();
+		int[,] map = Ui.Pattern();
 		for (int x = 0; x < 4; x++) map[x, 0] = 1;
 		map[4, 0] = 0;
 		map[8, 7] = 0;

@@ -13,9 +13,11 @@ static class Ui
 {
 	public static string DataFolder;
 
-	public static LinesForm Start()
+	/// <summary>Starts the program; again is true to keep the data folder of the last start.</summary>
+	public static LinesForm Start(bool again = false)
 	{
-		DataFolder = Path.Combine(Path.GetTempPath(), "lines-tests-" + Guid.NewGuid().ToString("N"));
+		if (!again)
+			DataFolder = Path.Combine(Path.GetTempPath(), "lines-tests-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("APPDATA", DataFolder);
 		AppSettings.ShowHints = false;
 		AppSettings.DisplayMode = ChunkMode.CLASSIC;
@@ -34,6 +36,27 @@ static class Ui
 	{
 		Raise(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
 		Raise(control, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+	}
+
+	/// <summary>A full board in five colours (2 to 6) with no run of two in any direction.</summary>
+	public static int[,] Pattern()
+	{
+		int[,] map = new int[9, 9];
+		for (int x = 0; x < 9; x++)
+			for (int y = 0; y < 9; y++)
+				map[x, y] = (x + 2 * y) % 5 + 2;
+		return map;
+	}
+
+	public static void Item(LinesGameControl menu, int item)
+	{
+		Click(menu, 240, 141 + 70 * item);
+	}
+
+	public static void Key(LinesGameControl menu, Keys key)
+	{
+		Raise(menu, "OnKeyDown", new KeyEventArgs(key));
+		Raise(menu, "OnKeyUp", new KeyEventArgs(key));
 	}
 
 	public static void Raise(Control control, string method, EventArgs e)
