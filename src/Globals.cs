@@ -85,8 +85,8 @@ public class AppSettings
                     // result is not checked, so a failed call leaves sb empty, and the data folder
                     // then becomes the relative path "BrateVik\\Lines".
                     SHGetSpecialFolderPath(IntPtr.Zero, sb, 0x001A, false);
-                    ExecutablePath = ExecutablePath.Remove(0,8);
-                   ExecutableDirectory = ExecutableDirectory.Remove(0,8);
+                    ExecutablePath = new Uri(ExecutablePath).LocalPath;
+                   ExecutableDirectory = Path.GetDirectoryName(ExecutablePath);
                     DataDirectory = Path.Combine(sb.ToString(), "BrateVik\\Lines");
 
                     // CreateDirectory also creates any missing parent folders. The Exists check
