@@ -403,7 +403,7 @@ public partial class GameBoard:Control
 			menu_pressed = true;
 			Redraw(rect_setting);
 		}
-		else if (undo_available)
+		else if (undo_available && !timer.Enabled && !fadeTimer.Enabled)
 		{
 			Rectangle rect_nap = new Rectangle(135*key_resize , 30*key_resize, 20*key_resize, 20*key_resize);
 			if (e.X >= rect_nap.Left && e.X <= rect_nap.Right && e.Y >= rect_nap.Top && e.Y <= rect_nap.Bottom)

@@ -153,14 +153,18 @@ public class BoardTests
 	}
 
 	[Fact]
-	public void UndoTakesBackTheLastMoveAndScore()
+	public void UndoTakesBackTheLastMoveAndScoreOnlyOnceSettled()
 	{
 		StartGame();
 		int[,] map = new int[9, 9];
 		for (int x = 0; x < 4; x++) map[x, 4] = 1;
 		map[8, 8] = 1;
 		board.Cells = (int[,]) map.Clone();
-		Move(8, 8, 4, 4);
+		Ui.Click(board, Cell(8, 8).X, Cell(8, 8).Y);
+		Ui.Click(board, Cell(4, 4).X, Cell(4, 4).Y);
+		Ui.Click(board, 290, 80);
+		Settle();
+		Assert.Equal(new int[9, 9], board.Cells);
 		Assert.Equal(10, board.Score);
 		Ui.Click(board, 290, 80);
 		Assert.Equal(map, board.Cells);
