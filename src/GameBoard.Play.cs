@@ -29,10 +29,13 @@ public partial class GameBoard
 		darken.Matrix00 = darken.Matrix11 = darken.Matrix22 = 0.75f;
 		attrDarkened.SetColorMatrix(darken);
 		brush = new SolidBrush(Color.Black);
-		gfxGarbage = new Bitmap(GraphicsAssets.SelectBalls());
+		// Each Select call loads the image from the resources anew, so each is loaded once here.
+		Bitmap balls = GraphicsAssets.SelectBalls();
+		Bitmap digits = GraphicsAssets.SelectDigits();
+		gfxGarbage = new Bitmap(balls);
 		// The digit strip holds the ten digits side by side, and the ball strip one square per colour.
-		NumbersSz = new Size(GraphicsAssets.SelectDigits().Width / 10, GraphicsAssets.SelectDigits().Height);
-		max_level = (byte) (GraphicsAssets.SelectBalls().Width / GraphicsAssets.SelectBalls().Height);
+		NumbersSz = new Size(digits.Width / 10, digits.Height);
+		max_level = (byte) (balls.Width / balls.Height);
 		
 		InitPaint();
 		pulse_delta = bubble_sz;
