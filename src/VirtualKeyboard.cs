@@ -17,14 +17,14 @@ public class OnScreenKeyboard
 	/// <summary>
 	/// Each row is one string and a key's column is its index in that string. '~' is backspace, '|'
 	/// is enter and '`' is the shift key; these characters are matched in ProcessKeyPress. Row 3
-	/// holds only the space bar.
+	/// holds only the space bar, one space for each of the six key widths it spans.
 	/// </summary>
-	private string[] low_keys = {"qwertyuiop~", "asdfghjkl|", "`zxcvbnm,."," "};
+	private string[] low_keys = {"qwertyuiop~", "asdfghjkl|", "`zxcvbnm,.","      "};
 	/// <summary>
 	/// caps_keys must keep exactly the same layout as low_keys, because both are indexed with the
 	/// same point.
 	/// </summary>
-	private string[] caps_keys = {"QWERTYUIOP~", "ASDFGHJKL|", "`ZXCVBNM,."," "};
+	private string[] caps_keys = {"QWERTYUIOP~", "ASDFGHJKL|", "`ZXCVBNM,.","      "};
 	
 	private string answer = "";
 	
@@ -47,9 +47,8 @@ public class OnScreenKeyboard
 		this.line = line;
 		this.column = column;
 		// Rows 1 and 2 are indented by half a key and a key. Row 3's space bar starts right of the
-		// shift key that GetKeyArea puts at line / 3. Row 4 lies below the keys: its start is past
-		// the right edge, so no key is found there.
-		start_x = new int[] { margin, margin + key_sz / 2, margin + key_sz, line / 3 + key_sz * 5 / 3 + column, width + key_sz + column };
+		// shift key that GetKeyArea puts at line / 3.
+		start_x = new int[] { margin, margin + key_sz / 2, margin + key_sz, line / 3 + key_sz * 5 / 3 + column };
 		// The caption field holds six text lines above the keyboard; the answer is two lines up.
 		msgColumn = y - 6 * line;
 		msgLine = y - 2 * line;
@@ -192,7 +191,7 @@ public class OnScreenKeyboard
 		
 		// Redraws only the answer line. msgLine is made relative to the keyboard top so the area
 		// lines up with the other redraw areas.
-		if (repaint)
+		if (repaint && KeyPress != null)
 			KeyPress(this, new RedrawEventArgs(false, new Rectangle(0, msgLine - boundaries.Top, GraphicsAssets.SelectLetters().Width, GraphicsAssets.SelectLetters().Height)));
 	}
 	
@@ -292,9 +291,9 @@ public class OnScreenKeyboard
 		
 		Point result = new Point(-1, -1);
 		
-		// Any row outside 0 to 4 means the press is outside the keyboard.
+		// Any row outside 0 to 3 means the press is outside the keyboard.
 		result.Y = mPosY / key_sz;
-		if (result.Y > 4 || result.Y < 0)
+		if (result.Y > 3 || result.Y < 0)
 			return new Point(-1, -1);
 		
 		result.X = (mPosX - start_x[result.Y]) / (key_sz + column);

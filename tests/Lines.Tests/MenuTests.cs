@@ -96,14 +96,21 @@ public class MenuTests
 		Ui.Key(menu, Keys.E);
 		Ui.Key(menu, Keys.Back);
 		Ui.Key(menu, Keys.Space);
-		Assert.Equal("jO ", keyboard.Text);
+		Ui.Click(menu, 300, 398 + 120 + 20);
+		Ui.Click(menu, 100, 398 + 160 + 10);
+		Assert.Equal("jO  ", keyboard.Text);
 		for (int i = 0; i < 25; i++)
 			Ui.Key(menu, Keys.X);
 		Assert.Equal(20, keyboard.Text.Length);
 		Ui.Key(menu, Keys.Enter);
 		Assert.Equal(LinesGameControl.ScreenKind.HighScores, Screen);
-		Assert.Equal("jO XXXXXXXXXXXXXXXXX\t1500", Lines[0]);
+		Assert.Equal("jO  XXXXXXXXXXXXXXXX\t1500", Lines[0]);
 		form.Close();
+
+		OnScreenKeyboard bare = new OnScreenKeyboard(0, 398, 480, 160, 36, 2, 14);
+		bare.PressKey(20, 418);
+		bare.ReleaseKey(20, 418);
+		Assert.Equal("q", bare.Text);
 	}
 
 	[Fact]
