@@ -80,13 +80,13 @@ public class ScoreTable
 					ScoreEntry number;
 					number = new ScoreEntry();
 					// A Player element needs at least two attributes to be read; elements with
-					// fewer are skipped.
+					// fewer, or without a whole-number Score, are skipped.
 					if (reader.AttributeCount > 1)
 					{
 						number.PlayerName = reader.GetAttribute("Name");
 						string res1 = reader.GetAttribute("Score");
-						number.Score = int.Parse(res1);
-						list.Add(number);
+						if (int.TryParse(res1, out number.Score))
+							list.Add(number);
 					}
 				}
 			}

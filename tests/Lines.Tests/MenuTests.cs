@@ -135,9 +135,11 @@ public class MenuTests
 		StringBuilder players = new StringBuilder();
 		for (int i = 1; i <= 6; i++)
 			players.Append("<Player Name=\"P" + i + "\" Score=\"" + i * 10 + "\"/>");
+		players.Append("<Player Name=\"Bad\" Score=\"many\"/>");
 		System.IO.File.WriteAllText(path, "<Scores>" + players + "</Scores>");
 		ScoreTable table = new ScoreTable();
 		Assert.Equal(new[] { "P6\t60", "P5\t50" }, table.FormatEntries().Take(2));
+		Assert.Equal(6, table.FormatEntries().Length);
 		Assert.False(table.IsHighScore(10));
 		Assert.True(table.IsHighScore(11));
 
