@@ -154,13 +154,13 @@ public class SoundClip
     [DllImport("CoreDll.DLL", EntryPoint = "PlaySound", SetLastError = true)]
     static extern int WCE_PlaySound(string pszSound, IntPtr hMod, int fdwSound);
     [DllImport("CoreDll.DLL", EntryPoint = "PlaySound", SetLastError = true)]
-    static extern int WCE_PlaySoundBytes(byte[] pszSound, IntPtr hMod, int fdwSound);
+    static extern int WCE_PlaySoundBytes(IntPtr pszSound, IntPtr hMod, int fdwSound);
 
 
     [DllImport("winmm.DLL", EntryPoint = "PlaySound", SetLastError = true)]
     static extern int Desktop_PlaySound(string pszSound, IntPtr hMod, int fdwSound);
     [DllImport("winmm.DLL", EntryPoint = "PlaySound", SetLastError = true)]
-    static extern int Desktop_PlaySoundBytes(byte[] pszSound, IntPtr hMod, int fdwSound);
+    static extern int Desktop_PlaySoundBytes(IntPtr pszSound, IntPtr hMod, int fdwSound);
     #endregion
 
     #region Platform independent code:
@@ -169,6 +169,7 @@ public class SoundClip
 
 
     byte[] sound = null;
+    GCHandle pinned;
     /// <summary>
     /// Asynchronous play of a named file or alias. Any exception, for example a missing native DLL
     /// on the other platform, is swallowed so sound never breaks the game.
@@ -189,21 +190,29 @@ public class SoundClip
     }
     /// <summary>
     /// The Memory flag makes PlaySound treat the bytes as a complete in-memory wave file.
-    /// Asynchronous playback keeps reading the array after the call returns, so it must stay alive.
+    /// Asynchronous playback keeps reading the array after the call returns, so the array stays
+    /// pinned from the first Play until the clip is collected, and the clip must stay alive.
     /// </summary>
     public void Play()
     {
         try
         {
+            if (!pinned.IsAllocated)
+                pinned = GCHandle.Alloc(sound, GCHandleType.Pinned);
             if (Environment.OSVersion.Platform == PlatformID.WinCE)
-                WCE_PlaySoundBytes(sound, IntPtr.Zero, (int)(SoundFlags.Async | SoundFlags.Memory));
+                WCE_PlaySoundBytes(pinned.AddrOfPinnedObject(), IntPtr.Zero, (int)(SoundFlags.Async | SoundFlags.Memory));
             else
-                Desktop_PlaySoundBytes(sound, IntPtr.Zero, (int)(SoundFlags.Async | SoundFlags.Memory));
+                Desktop_PlaySoundBytes(pinned.AddrOfPinnedObject(), IntPtr.Zero, (int)(SoundFlags.Async | SoundFlags.Memory));
         }
         catch
         {
 
         }
+    }
+    ~SoundClip()
+    {
+        if (pinned.IsAllocated)
+            pinned.Free();
     }
     #endregion
 }
