@@ -73,7 +73,7 @@ public partial class GameBoard
 		Score = 0;
 		NewCounters();
 		DropCounters();
-		Redraw(Bounds);
+		Redraw(ClientRectangle);
 	}
 	
 	/// <summary>

@@ -356,12 +356,12 @@ public partial class GameBoard:Control
 			map = map_undo;
 			map_undo = null;
 			
-			points = points_undo;
+			Score = points_undo;
 			points_undo = 0;
 
 			undo_available = false;
 
-			Redraw(Bounds);
+			Redraw(ClientRectangle);
 		}
 	}
 	
@@ -426,10 +426,10 @@ public partial class GameBoard:Control
 		int yy = -1;
 		
 		// Points left of or above the grid, or past its far edge, give -1 for that axis.
-		if (x > x0)
+		if (x >= x0)
 			xx = (x - x0) / cell_sz;
 		
-		if (y > y0)
+		if (y >= y0)
 			yy = (y - y0) / cell_sz;
 		
 		if (xx >= mapWidth)

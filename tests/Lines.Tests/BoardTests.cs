@@ -63,7 +63,7 @@ public class BoardTests
 		for (int y = 0; y < 9; y++) map[2, y] = 2 + y % 2;
 		map[0, 0] = 1;
 		board.Cells = map;
-		Ui.Click(board, Cell(0, 0).X, Cell(0, 0).Y);
+		Ui.Click(board, 15, 175);
 		Assert.Equal(GameBoard.BoardState.Pulsing, Ui.Get<GameBoard.BoardState>(board, "status"));
 
 		Ui.Click(board, Cell(5, 5).X, Cell(5, 5).Y);
