@@ -254,14 +254,12 @@ public class PageNavigator
 			case Phase.Help:
 				rectY = m_height * 17 / 20;
 				rectX = (m_width - GraphicsAssets.SelectYesButton().Width) / 3;
-				// The Yes hit box takes its size from the OK button image, while its position
-				// comes from the Yes image.
-				if (x >= rectX && x <= rectX + GraphicsAssets.SelectOkButton().Width && y >= rectY && y <= rectY + GraphicsAssets.SelectOkButton().Height)
+				if (x >= rectX && x <= rectX + GraphicsAssets.SelectYesButton().Width && y >= rectY && y <= rectY + GraphicsAssets.SelectYesButton().Height)
 				{
 					m_pressedType = StepKind.Menu;
 					if (RedrawRequested != null)
 					{
-						RedrawRequested(this, new RedrawEventArgs(false, new Rectangle(rectX, rectY, GraphicsAssets.SelectOkButton().Width, GraphicsAssets.SelectOkButton().Height)));
+						RedrawRequested(this, new RedrawEventArgs(false, new Rectangle(rectX, rectY, GraphicsAssets.SelectYesButton().Width, GraphicsAssets.SelectYesButton().Height)));
 					}
 				}
 				rectX = (m_width - GraphicsAssets.SelectNoButton().Width) * 2 / 3;
