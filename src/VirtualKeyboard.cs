@@ -291,9 +291,10 @@ public class OnScreenKeyboard
 		
 		Point result = new Point(-1, -1);
 		
-		// Any row outside 0 to 3 means the press is outside the keyboard.
+		// Any row outside 0 to 3 means the press is outside the keyboard. The division rounds
+		// towards zero, so a press just above the keyboard is caught by mPosY itself.
 		result.Y = mPosY / key_sz;
-		if (result.Y > 3 || result.Y < 0)
+		if (result.Y > 3 || mPosY < 0)
 			return new Point(-1, -1);
 		
 		result.X = (mPosX - start_x[result.Y]) / (key_sz + column);

@@ -98,6 +98,7 @@ public class MenuTests
 		Ui.Key(menu, Keys.Space);
 		Ui.Click(menu, 300, 398 + 120 + 20);
 		Ui.Click(menu, 100, 398 + 160 + 10);
+		Ui.Click(menu, 34, 398 - 10);
 		Assert.Equal("jO  ", keyboard.Text);
 		for (int i = 0; i < 25; i++)
 			Ui.Key(menu, Keys.X);
