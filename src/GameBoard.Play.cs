@@ -55,7 +55,7 @@ public partial class GameBoard
 		timer.Enabled = false;
 		status = BoardState.Idle;
 		map = new int[mapWidth, mapHeight];
-		switch (AppSettings.DisplayMode)
+		switch (AppSettings.Difficulty)
 		{
 			case ChunkMode.Newbie:
 				StartLevel = (byte) (max_level - 3);

@@ -323,7 +323,7 @@ public partial class GameBoard:Control
 			Rectangle rect_setting = new Rectangle(80*key_resize, 30*key_resize, 50*key_resize, 20*key_resize);
 			Redraw(rect_setting);
 			
-			if (AppSettings.ShowHints)
+			if (AppSettings.SoundEnabled)
 			{
 				SoundClip.PlayFile(Path.Combine(AppSettings.ExecutableDirectory, AppSettings.PressSoundFile));
 			}
@@ -338,7 +338,7 @@ public partial class GameBoard:Control
 			Rectangle rect_nap = new Rectangle(135*key_resize, 30*key_resize, 20*key_resize, 20*key_resize);
 			Redraw(rect_nap);
 			
-			if (AppSettings.ShowHints)
+			if (AppSettings.SoundEnabled)
 			{
 				SoundClip.PlayFile(Path.Combine(AppSettings.ExecutableDirectory, AppSettings.PressSoundFile));
 			}
@@ -659,7 +659,7 @@ public partial class GameBoard:Control
 		fade_delta = fade_step;
 		fadeTimer.Enabled = true;
 		
-		if (AppSettings.ShowHints)
+		if (AppSettings.SoundEnabled)
 		{
 			SoundClip.PlayFile(Path.Combine(AppSettings.ExecutableDirectory, AppSettings.AppearSoundFile));
 		}
@@ -683,7 +683,7 @@ public partial class GameBoard:Control
 		fade_delta = -fade_step;
 		fadeTimer.Enabled = true;
 
-		if (AppSettings.ShowHints)
+		if (AppSettings.SoundEnabled)
 		{
 			SoundClip.PlayFile(Path.Combine(AppSettings.ExecutableDirectory, AppSettings.CompleteSoundFile));
 		}

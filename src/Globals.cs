@@ -12,14 +12,12 @@ public class AppSettings
     public static int Dpi = 96;
     public static bool IsStandardDpi = true;
     public static int ReferenceDpi = 96;
-    public static bool ShowHints = true;
-
-    public static ChunkMode DisplayMode = ChunkMode.CLASSIC;
-
-    public static int Level = 0;
-    public static string PlayerName = string.Empty;
-
     public static bool SoundEnabled = true;
+
+    public static ChunkMode Difficulty = ChunkMode.CLASSIC;
+
+    public static int BestScore = 0;
+    public static string PlayerName = string.Empty;
 
     public static int MaxHighScores = 10;
     

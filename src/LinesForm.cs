@@ -32,8 +32,8 @@ public class LinesForm : Form
 
 	private void OnNewGame(object sender, EventArgs e)
 	{
-		// The menu puts the score table's top score in AppSettings.Level just before it finishes.
-		board.BestScore = AppSettings.Level;
+		// The menu puts the score table's top score in AppSettings.BestScore just before it finishes.
+		board.BestScore = AppSettings.BestScore;
 		board.StartGame();
 		ShowBoard();
 	}

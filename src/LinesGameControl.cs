@@ -284,7 +284,7 @@ public class LinesGameControl : System.Windows.Forms.Control
 
 	private void DoMessage(object sender, PageSelectedEventArgs data)
 	{
-		if(AppSettings.ShowHints  == true) 
+		if(AppSettings.SoundEnabled)
 		{
 			SoundClip.PlayFile(System.IO.Path.Combine(AppSettings.ExecutableDirectory, AppSettings.PressSoundFile));
 		}
@@ -365,7 +365,7 @@ public class LinesGameControl : System.Windows.Forms.Control
 
 	private void OnOptionsClosed(object sender, PageSelectedEventArgs data)
 	{
-		if(AppSettings.ShowHints  == true) 
+		if(AppSettings.SoundEnabled)
 		{
 			SoundClip.PlayFile(System.IO.Path.Combine(AppSettings.ExecutableDirectory, AppSettings.PressSoundFile));
 		}
@@ -477,7 +477,7 @@ public class LinesGameControl : System.Windows.Forms.Control
 					RedrawRegion(clipRect);
 					if(toExec >= 0)
 					{
-						if(AppSettings.ShowHints  == true) 
+						if(AppSettings.SoundEnabled)
 						{
 							SoundClip.PlayFile(System.IO.Path.Combine(AppSettings.ExecutableDirectory, AppSettings.PressSoundFile));
 						}
@@ -495,7 +495,7 @@ public class LinesGameControl : System.Windows.Forms.Control
 									}
 									else
 									{
-										AppSettings.Level = scores.TopScore;
+										AppSettings.BestScore = scores.TopScore;
 										DoExit();
 									}
 								}
@@ -702,7 +702,7 @@ public class LinesGameControl : System.Windows.Forms.Control
 						if (reader.Name == "PlaySounds" && reader.AttributeCount > 0)
 						{
 							string sound = reader.GetAttribute("Value");
-							AppSettings.ShowHints = bool.Parse(sound);
+							AppSettings.SoundEnabled = bool.Parse(sound);
 						}
 					}
 					if (reader.NodeType == XmlNodeType.Element)
@@ -710,9 +710,9 @@ public class LinesGameControl : System.Windows.Forms.Control
 						if (reader.Name == "Difficulty" && reader.AttributeCount > 0)
 						{
 							string diff = reader.GetAttribute("Value");
-							if (diff == ChunkMode.Newbie.ToString()) AppSettings.DisplayMode = ChunkMode.Newbie;
-							else if (diff == ChunkMode.Expert.ToString()) AppSettings.DisplayMode = ChunkMode.Expert;
-							else if (diff == ChunkMode.Player.ToString()) AppSettings.DisplayMode = ChunkMode.Player;
+							if (diff == ChunkMode.Newbie.ToString()) AppSettings.Difficulty = ChunkMode.Newbie;
+							else if (diff == ChunkMode.Expert.ToString()) AppSettings.Difficulty = ChunkMode.Expert;
+							else if (diff == ChunkMode.Player.ToString()) AppSettings.Difficulty = ChunkMode.Player;
 						}
 					}
 
@@ -768,11 +768,11 @@ public class LinesGameControl : System.Windows.Forms.Control
 		write.WriteStartElement("Settings");
 
 		write.WriteStartElement("PlaySounds");
-		write.WriteAttributeString("Value", AppSettings.ShowHints.ToString());
+		write.WriteAttributeString("Value", AppSettings.SoundEnabled.ToString());
 		write.WriteEndElement();
 
 		write.WriteStartElement("Difficulty");
-		write.WriteAttributeString("Value", AppSettings.DisplayMode.ToString());
+		write.WriteAttributeString("Value", AppSettings.Difficulty.ToString());
 		write.WriteEndElement();
 
 		write.WriteStartElement("Info");

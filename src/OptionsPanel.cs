@@ -35,7 +35,7 @@ public partial class OptionsPanel
 
 		int left = 0;
 		int top = 0;
-		if(AppSettings.ShowHints)
+		if(AppSettings.SoundEnabled)
 		{
 			left = width/5 - rowHeight/4 - checkOffset;
 			top = height*4/15;
@@ -43,7 +43,7 @@ public partial class OptionsPanel
 		}
 
 		left = width/5 - rowHeight/4;
-		switch(AppSettings.DisplayMode)
+		switch(AppSettings.Difficulty)
 		{
 			case ChunkMode.Newbie:
 				top = height*4/15 + rowHeight*7/4 + rowHeight;
@@ -83,8 +83,8 @@ public partial class OptionsPanel
 		int boxHeight = GraphicsAssets.SelectCheckedState().Height;
 		if(x >= left && x <= left + boxWidth && y >= top && y <= top + boxHeight)
 		{
-			AppSettings.ShowHints = !AppSettings.ShowHints;
-			if(AppSettings.ShowHints)
+			AppSettings.SoundEnabled = !AppSettings.SoundEnabled;
+			if(AppSettings.SoundEnabled)
 			{
 				SoundClip.PlayFile(System.IO.Path.Combine(AppSettings.ExecutableDirectory, AppSettings.PressSoundFile));
 			}
@@ -100,8 +100,8 @@ public partial class OptionsPanel
 		top = height*4/15 + rowHeight*7/4 + rowHeight - boxHeight/5;
 		if(x >= left && x <= left + boxWidth && y >= top && y <= top + boxHeight)
 		{
-			AppSettings.DisplayMode = ChunkMode.Newbie;
-			if(AppSettings.ShowHints)
+			AppSettings.Difficulty = ChunkMode.Newbie;
+			if(AppSettings.SoundEnabled)
 			{
 				SoundClip.PlayFile(System.IO.Path.Combine(AppSettings.ExecutableDirectory, AppSettings.PressSoundFile));
 			}
@@ -112,8 +112,8 @@ public partial class OptionsPanel
 		top = height*4/15 + rowHeight*7/4 + rowHeight*2 - boxHeight/5;
 		if(x >= left && x <= left + boxWidth && y >= top && y <= top + boxHeight)
 		{
-			AppSettings.DisplayMode = ChunkMode.Player;
-			if(AppSettings.ShowHints)
+			AppSettings.Difficulty = ChunkMode.Player;
+			if(AppSettings.SoundEnabled)
 			{
 				SoundClip.PlayFile(System.IO.Path.Combine(AppSettings.ExecutableDirectory, AppSettings.PressSoundFile));
 			}
@@ -124,8 +124,8 @@ public partial class OptionsPanel
 		top = height*4/15 + rowHeight*7/4 + rowHeight*3 - boxHeight/5;
 		if(x >= left && x <= left + boxWidth && y >= top && y <= top + boxHeight)
 		{
-			AppSettings.DisplayMode = ChunkMode.Expert;
-			if(AppSettings.ShowHints)
+			AppSettings.Difficulty = ChunkMode.Expert;
+			if(AppSettings.SoundEnabled)
 			{
 				SoundClip.PlayFile(System.IO.Path.Combine(AppSettings.ExecutableDirectory, AppSettings.PressSoundFile));
 			}

@@ -134,7 +134,7 @@ public class OnScreenKeyboard
 	
 	private void ProcessKeyPress()
 	{
-		if (AppSettings.ShowHints)
+		if (AppSettings.SoundEnabled)
 		{
 			SoundClip.PlayFile(Path.Combine(AppSettings.ExecutableDirectory, AppSettings.PressSoundFile));
 		}
@@ -181,7 +181,7 @@ public class OnScreenKeyboard
 						answer = answer + key_pressed;
 						repaint = true;
 					}
-					else if (AppSettings.ShowHints)
+					else if (AppSettings.SoundEnabled)
 					{
 						SoundClip.PlayFile(Path.Combine(AppSettings.ExecutableDirectory, AppSettings.DenySoundFile));
 					}

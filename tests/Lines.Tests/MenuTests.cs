@@ -177,8 +177,8 @@ public class MenuTests
 		form.Close();
 
 		Start(true);
-		Assert.True(AppSettings.ShowHints);
-		Assert.Equal(ChunkMode.Expert, AppSettings.DisplayMode);
+		Assert.True(AppSettings.SoundEnabled);
+		Assert.Equal(ChunkMode.Expert, AppSettings.Difficulty);
 		Ui.Item(menu, 1);
 		Assert.Equal(6, board.StartLevel);
 		form.Close();

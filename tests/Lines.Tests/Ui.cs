@@ -19,8 +19,8 @@ static class Ui
 		if (!again)
 			DataFolder = Path.Combine(Path.GetTempPath(), "lines-tests-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("APPDATA", DataFolder);
-		AppSettings.ShowHints = false;
-		AppSettings.DisplayMode = ChunkMode.CLASSIC;
+		AppSettings.SoundEnabled = false;
+		AppSettings.Difficulty = ChunkMode.CLASSIC;
 		LinesForm form = LinesForm.Start();
 		form.Show();
 		Application.DoEvents();
