@@ -296,8 +296,8 @@ public class BitmapText
     /// Both tables need at least 91 entries, one per character from 33 to 123. They are static
     /// initializers, so they are read once when the class is first used.
     /// </summary>
-    static public byte[] GlyphWidths = GraphicsAssets.SelectBytes();
-    static public short[] GlyphOffsets = GraphicsAssets.SelectShorts();
+    static public byte[] GlyphWidths = GraphicsAssets.SelectGlyphWidths();
+    static public short[] GlyphOffsets = GraphicsAssets.SelectGlyphOffsets();
     static public int SpaceWidth = GraphicsAssets.SelectLetters().Height / 3;
 }
 

@@ -8,13 +8,13 @@ using System.Runtime.CompilerServices;
 public class GraphicsAssets
 {
   /// <summary>
-  /// The Primary and Fallback arrays are chosen in pairs by SelectBytes and SelectShorts using the
-  /// same flag as the images.
+  /// The glyph widths and left offsets of the Letters strip, one table pair for each image set,
+  /// chosen by SelectGlyphWidths and SelectGlyphOffsets using the same flag as the images.
   /// </summary>
-  public static byte[] PrimaryBytes;
-  public static short[] PrimaryShorts;
-  public static byte[] FallbackBytes;
-  public static short[] FallbackShorts;
+  public static byte[] StandardGlyphWidths;
+  public static short[] StandardGlyphOffsets;
+  public static byte[] HighDpiGlyphWidths;
+  public static short[] HighDpiGlyphOffsets;
 
   /// <summary>
   /// The Letters strips that ship hold 91 glyphs of one width: 6 pixels in the 320x240 set and 12
@@ -22,16 +22,16 @@ public class GraphicsAssets
   /// </summary>
   static GraphicsAssets()
   {
-    PrimaryBytes = new byte[91];
-    PrimaryShorts = new short[91];
-    FallbackBytes = new byte[91];
-    FallbackShorts = new short[91];
+    StandardGlyphWidths = new byte[91];
+    StandardGlyphOffsets = new short[91];
+    HighDpiGlyphWidths = new byte[91];
+    HighDpiGlyphOffsets = new short[91];
     for (int i = 0; i < 91; i++)
     {
-      PrimaryBytes[i] = 6;
-      PrimaryShorts[i] = (short) (i * 6);
-      FallbackBytes[i] = 12;
-      FallbackShorts[i] = (short) (i * 12);
+      StandardGlyphWidths[i] = 6;
+      StandardGlyphOffsets[i] = (short) (i * 6);
+      HighDpiGlyphWidths[i] = 12;
+      HighDpiGlyphOffsets[i] = (short) (i * 12);
     }
   }
 
@@ -317,19 +317,19 @@ public class GraphicsAssets
   /// Returns the static array as it is, so it can be null if nothing has assigned it.
   /// </summary>
   [SpecialName]
-  internal static byte[] SelectBytes()
+  internal static byte[] SelectGlyphWidths()
   {
     if (AppSettings.IsStandardDpi)
-      return GraphicsAssets.PrimaryBytes;
-    return GraphicsAssets.FallbackBytes;
+      return GraphicsAssets.StandardGlyphWidths;
+    return GraphicsAssets.HighDpiGlyphWidths;
   }
 
   [SpecialName]
-  internal static short[] SelectShorts()
+  internal static short[] SelectGlyphOffsets()
   {
     if (AppSettings.IsStandardDpi)
-      return GraphicsAssets.PrimaryShorts;
-    return GraphicsAssets.FallbackShorts;
+      return GraphicsAssets.StandardGlyphOffsets;
+    return GraphicsAssets.HighDpiGlyphOffsets;
   }
 
   /// <summary>
