@@ -11,11 +11,11 @@ public partial class GameBoard
 		mapWidth = 9;
 		mapHeight = 9;
 		map = new int[mapWidth, mapHeight];
-		incomingBlocks = new int[3];
+		nextColours = new int[3];
 		
 		fadeTimer = new System.Windows.Forms.Timer();
 		fadeTimer.Interval = 30;
-		fadeTimer.Tick += new EventHandler(Game_Tick);
+		fadeTimer.Tick += new EventHandler(OnFadeTick);
 		pulseTimer = new System.Windows.Forms.Timer();
 		pulseTimer.Interval = 80;
 		pulseTimer.Tick += new EventHandler(OnPulseTick);
@@ -23,7 +23,7 @@ public partial class GameBoard
 		timer.Interval = 40;
 		timer.Tick += new EventHandler(OnStepTick);
 		
-		attrGarbageSprite = new ImageAttributes();
+		attrBalls = new ImageAttributes();
 		attrDarkened = new ImageAttributes();
 		ColorMatrix darken = new ColorMatrix();
 		darken.Matrix00 = darken.Matrix11 = darken.Matrix22 = 0.75f;
@@ -32,7 +32,7 @@ public partial class GameBoard
 		// Each Select call loads the image from the resources anew, so each is loaded once here.
 		Bitmap balls = GraphicsAssets.SelectBalls();
 		Bitmap digits = GraphicsAssets.SelectDigits();
-		gfxGarbage = new Bitmap(balls);
+		gfxBalls = new Bitmap(balls);
 		// The digit strip holds the ten digits side by side, and the ball strip one square per colour.
 		NumbersSz = new Size(digits.Width / 10, digits.Height);
 		max_level = (byte) (balls.Width / balls.Height);
@@ -90,12 +90,12 @@ public partial class GameBoard
 			Point previous = selected_cell;
 			selected_cell = cell;
 			status = BoardState.Pulsing;
-			pulse_width = palleteSize;
-			pulse_height = palleteSize;
+			pulse_width = ballSize;
+			pulse_height = ballSize;
 			pulseTimer.Enabled = true;
 			Redraw(new Rectangle(x0 + previous.X * cell_sz, y0 + (previous.Y - 1) * cell_sz, cell_sz, cell_sz * 2));
 		}
-		else if (status == BoardState.Pulsing && map[selected_cell.X, selected_cell.Y] > 0 && CanFire(cell, selected_cell))
+		else if (status == BoardState.Pulsing && map[selected_cell.X, selected_cell.Y] > 0 && CanMove(cell, selected_cell))
 		{
 			Undo_Store();
 			// While the ball travels, animFadeCounter holds its colour and selected_cell its place.
@@ -216,7 +216,7 @@ public partial class GameBoard
 				if (map[x, y] == 0)
 					empty.Add(new Point(x, y));
 		
-		Point[] points = new Point[Math.Min(incomingBlocks.Length, empty.Count)];
+		Point[] points = new Point[Math.Min(nextColours.Length, empty.Count)];
 		for (int i = 0; i < points.Length; i++)
 		{
 			int pick = random.Next(empty.Count);
@@ -233,8 +233,8 @@ public partial class GameBoard
 	/// </summary>
 	private void NewCounters()
 	{
-		for (int i = 0; i < incomingBlocks.Length; i++)
-			incomingBlocks[i] = random.Next(level) + 1;
+		for (int i = 0; i < nextColours.Length; i++)
+			nextColours[i] = random.Next(level) + 1;
 		DrawCounters();
 	}
 }

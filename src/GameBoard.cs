@@ -9,19 +9,19 @@ public partial class GameBoard:Control
 {
 	private bool paused;
 	private Bitmap gfxBuffer;
-	private Bitmap gfxGarbage;
+	private Bitmap gfxBalls;
 	private Random random;
 
 	private int boundWidth;
 	private int boundHeight;
 
-	private bool dead;
-	private int[] incomingBlocks;
+	private bool dropping;
+	private int[] nextColours;
 	private int key_resize;
 	private int fade_step;
 
 	private byte cell_sz;
-	private byte palleteSize;
+	private byte ballSize;
 	private byte bubble_sz;
 
 	private bool menu_pressed;
@@ -69,13 +69,13 @@ public partial class GameBoard:Control
 	private int best_points;
 	private Rectangle update_area;
 	
-	private ImageAttributes attrGarbageSprite;
+	private ImageAttributes attrBalls;
 	private ImageAttributes attrDarkened;
 	private Size NumbersSz;
 	private Brush brush;
 	
 	private BoardChangedHandler Changed;
-	private EventHandler NewGame;
+	private EventHandler MenuRequested;
 	private EventHandler AnimationFinished;
 	
 	public delegate void BoardChangedHandler(object sender, CellSelection e);
@@ -96,8 +96,8 @@ public partial class GameBoard:Control
 	
 	public int[] Counters
 	{
-		get { return incomingBlocks; }
-		set { incomingBlocks = value; }
+		get { return nextColours; }
+		set { nextColours = value; }
 	}
 	
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -163,7 +163,7 @@ public partial class GameBoard:Control
 	public int[,] Cells
 	{
 		get { return map; }
-		set { map = (int[,]) value; }
+		set { map = value; }
 	}
 	
 	public int Score
@@ -173,17 +173,17 @@ public partial class GameBoard:Control
 		{
 			// The level rises by one every 200 points and is capped at max_level. For example,
 			// start level 1 with 650 points gives level 4.
-			points = value; level = (byte) System.Math.Min(start_level + (points / 200), (int) max_level);
+			points = value; level = (byte) System.Math.Min(start_level + (points / 200), max_level);
 			// Only the header strip above the grid shows the score, so only that is redrawn.
 			Redraw(new Rectangle(0, 0, Width, y0));
 		}
 	}
 	
-	private void Game_Tick(object sender, System.EventArgs e)
+	private void OnFadeTick(object sender, System.EventArgs e)
 	{
-		// The animation size steps toward palleteSize when growing or toward 0 when shrinking.
+		// The animation size steps toward ballSize when growing or toward 0 when shrinking.
 		// Once it passes the limit, the cells are finalized.
-		if ((fade_delta == fade_step && animFadeCounter < palleteSize) || (fade_delta == -fade_step && animFadeCounter > 0))
+		if ((fade_delta == fade_step && animFadeCounter < ballSize) || (fade_delta == -fade_step && animFadeCounter > 0))
 		{
 			animFadeCounter += fade_delta;
 			
@@ -226,11 +226,11 @@ public partial class GameBoard:Control
 			animate_points = null;
 			status = BoardState.Idle;
 
-			// dead is set only by StartDrop, so AnimationFinished fires only after new balls
+			// dropping is set only by StartDrop, so AnimationFinished fires only after new balls
 			// finish appearing.
-			if (dead)
+			if (dropping)
 			{
-				dead = false;
+				dropping = false;
 				if (AnimationFinished != null)
 					AnimationFinished(this, new EventArgs());		
 			}
@@ -242,14 +242,14 @@ public partial class GameBoard:Control
 		if (status == BoardState.Pulsing)
 		{
 			// The selected ball's height bounces between 7/8 of full size and full size.
-			if (pulse_height < palleteSize * 7 / 8)
+			if (pulse_height < ballSize * 7 / 8)
 			{
 				pulse_delta = -pulse_delta;
-				pulse_height = palleteSize * 7 / 8;
+				pulse_height = ballSize * 7 / 8;
 			}
-			else if (pulse_height > palleteSize)
+			else if (pulse_height > ballSize)
 			{
-				pulse_height = palleteSize;
+				pulse_height = ballSize;
 				pulse_delta = -pulse_delta;
 			}
 			else
@@ -261,8 +261,8 @@ public partial class GameBoard:Control
 		{
 			// Leaving the pulse state restores full size and stops the timer after one last
 			// redraw.
-			pulse_height = palleteSize;
-			pulse_width = palleteSize;
+			pulse_height = ballSize;
+			pulse_width = ballSize;
 			pulseTimer.Enabled = false;
 		}
 		
@@ -277,7 +277,7 @@ public partial class GameBoard:Control
 		{
 			brush.Dispose();
 			gfxBuffer.Dispose();
-			gfxGarbage.Dispose();
+			gfxBalls.Dispose();
 			timer.Dispose();
 			fadeTimer.Dispose();
 			pulseTimer.Dispose();
@@ -318,7 +318,7 @@ public partial class GameBoard:Control
 		if (menu_pressed)
 		{
 			menu_pressed = false;
-			// Releasing anywhere after pressing the menu button starts a new game; the release
+			// Releasing anywhere after pressing the menu button asks for the menu; the release
 			// position is not checked.
 			Rectangle rect_setting = new Rectangle(80*key_resize, 30*key_resize, 50*key_resize, 20*key_resize);
 			Redraw(rect_setting);
@@ -328,15 +328,15 @@ public partial class GameBoard:Control
 				SoundClip.PlayFile(Path.Combine(AppSettings.ExecutableDirectory, AppSettings.PressSoundFile));
 			}
 			
-			if (NewGame != null)
-				NewGame(this, new EventArgs());
+			if (MenuRequested != null)
+				MenuRequested(this, new EventArgs());
 		}
 		
 		if (undo_pressed)
 		{
 			undo_pressed = false;
-			Rectangle rect_nap = new Rectangle(135*key_resize, 30*key_resize, 20*key_resize, 20*key_resize);
-			Redraw(rect_nap);
+			Rectangle rect_undo = new Rectangle(135*key_resize, 30*key_resize, 20*key_resize, 20*key_resize);
+			Redraw(rect_undo);
 			
 			if (AppSettings.SoundEnabled)
 			{
@@ -372,11 +372,11 @@ public partial class GameBoard:Control
 		points_undo = points;
 		undo_available = true;
 		
-		Rectangle rect_nap = new Rectangle(135*key_resize, 30*key_resize, 20*key_resize, 20*key_resize);
-		Redraw(rect_nap);
+		Rectangle rect_undo = new Rectangle(135*key_resize, 30*key_resize, 20*key_resize, 20*key_resize);
+		Redraw(rect_undo);
 	}
 	
-	private bool CanFire(Point point, Point start)
+	private bool CanMove(Point point, Point start)
 	{
 		PathFinder finder = new PathFinder(map, mapWidth, mapHeight);
 		ArrayList bubbles = finder.FindPath(point, start);
@@ -405,11 +405,11 @@ public partial class GameBoard:Control
 		}
 		else if (undo_available && !timer.Enabled && !fadeTimer.Enabled)
 		{
-			Rectangle rect_nap = new Rectangle(135*key_resize , 30*key_resize, 20*key_resize, 20*key_resize);
-			if (e.X >= rect_nap.Left && e.X <= rect_nap.Right && e.Y >= rect_nap.Top && e.Y <= rect_nap.Bottom)
+			Rectangle rect_undo = new Rectangle(135*key_resize , 30*key_resize, 20*key_resize, 20*key_resize);
+			if (e.X >= rect_undo.Left && e.X <= rect_undo.Right && e.Y >= rect_undo.Top && e.Y <= rect_undo.Bottom)
 			{
 				undo_pressed = true;
-				Redraw(rect_nap);
+				Redraw(rect_undo);
 			}
 		}
 	}
@@ -465,7 +465,7 @@ public partial class GameBoard:Control
 			fade_step = 2;
 			bubble_sz = 1;
 		}
-		palleteSize = (byte) GraphicsAssets.SelectBalls().Height;
+		ballSize = (byte) GraphicsAssets.SelectBalls().Height;
 		// The grid is centred horizontally, and its bottom margin equals its side margin.
 		x0 = (Bounds.Width - cell_sz * mapWidth) / 2;
 		y0 = Bounds.Height - (cell_sz * mapHeight) - x0;
@@ -521,10 +521,10 @@ public partial class GameBoard:Control
 
 					for (int i = 0; i < 3; i++)
 					{
-						Rectangle correct = new System.Drawing.Rectangle((boundWidth - cell_sz * 3) / 2 + cell_sz * i + bubble_sz, y0 - cell_sz - x0 + bubble_sz, palleteSize, palleteSize);
-						if (incomingBlocks[i] > 0)
+						Rectangle slot = new System.Drawing.Rectangle((boundWidth - cell_sz * 3) / 2 + cell_sz * i + bubble_sz, y0 - cell_sz - x0 + bubble_sz, ballSize, ballSize);
+						if (nextColours[i] > 0)
 						{
-							offGraphics.DrawImage(GraphicsAssets.SelectBalls(), correct, palleteSize * (incomingBlocks[i] - 1), 0, palleteSize, palleteSize, GraphicsUnit.Pixel, attrGarbageSprite);
+							offGraphics.DrawImage(GraphicsAssets.SelectBalls(), slot, ballSize * (nextColours[i] - 1), 0, ballSize, ballSize, GraphicsUnit.Pixel, attrBalls);
 						}
 					}
 				}
@@ -536,7 +536,7 @@ public partial class GameBoard:Control
 						// The dragged cell is skipped here and drawn in the animation pass below.
 						if (status != BoardState.Dragging || selected_cell.X != x || selected_cell.Y != y)
 						{
-							Rectangle trank = new Rectangle((x0 + (x * cell_sz)) + bubble_sz, (y0 + (y * cell_sz)) + bubble_sz, palleteSize, palleteSize);
+							Rectangle cell_rect = new Rectangle((x0 + (x * cell_sz)) + bubble_sz, (y0 + (y * cell_sz)) + bubble_sz, ballSize, ballSize);
 
 							if (map[x, y] > 0)
 							{
@@ -544,7 +544,7 @@ public partial class GameBoard:Control
 								// its changed size.
 								if (status != BoardState.Pulsing || selected_cell.X != x || selected_cell.Y != y)
 								{
-									offGraphics.DrawImage(GraphicsAssets.SelectBalls(), trank, palleteSize * (map[x, y] - 1), 0, palleteSize, palleteSize, GraphicsUnit.Pixel, attrGarbageSprite);
+									offGraphics.DrawImage(GraphicsAssets.SelectBalls(), cell_rect, ballSize * (map[x, y] - 1), 0, ballSize, ballSize, GraphicsUnit.Pixel, attrBalls);
 								}
 							}
 						}
@@ -557,11 +557,11 @@ public partial class GameBoard:Control
 					{
 						if (selected_cell.X >= startCol && selected_cell.X <= stopCol && selected_cell.Y >= startRow && selected_cell.Y <= stopRow)
 						{
-							Rectangle item = new Rectangle((x0 + (selected_cell.X * cell_sz)) + bubble_sz + ((palleteSize - pulse_width) / 2), y0 + (selected_cell.Y * cell_sz) + bubble_sz + ((palleteSize - pulse_height) / 2) + ((palleteSize - 2 * bubble_sz - pulse_height) * 3 / 2), pulse_width, pulse_height);
+							Rectangle item = new Rectangle((x0 + (selected_cell.X * cell_sz)) + bubble_sz + ((ballSize - pulse_width) / 2), y0 + (selected_cell.Y * cell_sz) + bubble_sz + ((ballSize - pulse_height) / 2) + ((ballSize - 2 * bubble_sz - pulse_height) * 3 / 2), pulse_width, pulse_height);
 
 							if (map[selected_cell.X, selected_cell.Y] > 0)
 							{
-								offGraphics.DrawImage(GraphicsAssets.SelectBalls(), item, palleteSize * (map[selected_cell.X, selected_cell.Y] - 1), 0, palleteSize, palleteSize, GraphicsUnit.Pixel, attrGarbageSprite);
+								offGraphics.DrawImage(GraphicsAssets.SelectBalls(), item, ballSize * (map[selected_cell.X, selected_cell.Y] - 1), 0, ballSize, ballSize, GraphicsUnit.Pixel, attrBalls);
 							}
 						}
 						break;
@@ -570,9 +570,9 @@ public partial class GameBoard:Control
 					{
 						if (selected_cell.X >= startCol && selected_cell.X <= stopCol && selected_cell.Y >= startRow && selected_cell.Y <= stopRow)
 						{
-							Rectangle item = new Rectangle((x0 + (selected_cell.X * cell_sz)) + bubble_sz, y0 + (selected_cell.Y * cell_sz) + bubble_sz, palleteSize, palleteSize);
+							Rectangle item = new Rectangle((x0 + (selected_cell.X * cell_sz)) + bubble_sz, y0 + (selected_cell.Y * cell_sz) + bubble_sz, ballSize, ballSize);
 
-							offGraphics.DrawImage(GraphicsAssets.SelectBalls(), item, palleteSize * (animFadeCounter - 1), 0, palleteSize, palleteSize, GraphicsUnit.Pixel, attrGarbageSprite);
+							offGraphics.DrawImage(GraphicsAssets.SelectBalls(), item, ballSize * (animFadeCounter - 1), 0, ballSize, ballSize, GraphicsUnit.Pixel, attrBalls);
 						}
 						break;
 					}
@@ -585,10 +585,10 @@ public partial class GameBoard:Control
 							{
 								// The ball is drawn animFadeCounter pixels wide and centred in its
 								// cell.
-								Rectangle item = new Rectangle((x0 + (one_point.X * cell_sz)) + bubble_sz + ((palleteSize - animFadeCounter) / 2), y0 + (one_point.Y * cell_sz) + bubble_sz + ((palleteSize - animFadeCounter) / 2), palleteSize - (palleteSize - animFadeCounter), palleteSize - (palleteSize - animFadeCounter));
+								Rectangle item = new Rectangle((x0 + (one_point.X * cell_sz)) + bubble_sz + ((ballSize - animFadeCounter) / 2), y0 + (one_point.Y * cell_sz) + bubble_sz + ((ballSize - animFadeCounter) / 2), ballSize - (ballSize - animFadeCounter), ballSize - (ballSize - animFadeCounter));
 
 								// Abs is needed because animated cells hold negative values.
-								offGraphics.DrawImage(GraphicsAssets.SelectBalls(), item, palleteSize * (System.Math.Abs(map[one_point.X, one_point.Y]) - 1), 0, palleteSize, palleteSize, GraphicsUnit.Pixel, attrGarbageSprite);
+								offGraphics.DrawImage(GraphicsAssets.SelectBalls(), item, ballSize * (System.Math.Abs(map[one_point.X, one_point.Y]) - 1), 0, ballSize, ballSize, GraphicsUnit.Pixel, attrBalls);
 							}
 						}
 						break;
@@ -647,13 +647,13 @@ public partial class GameBoard:Control
 		for (int i= 0; i < points.Length; i++)
 		{
 			// The new balls are stored negative so they are drawn growing and still count as
-			// empty. points[i] takes incomingBlocks[i] in the sorted order.
-			map[points[i].X, points[i].Y] = - incomingBlocks[i];
+			// empty. points[i] takes nextColours[i] in the sorted order.
+			map[points[i].X, points[i].Y] = - nextColours[i];
 		}
 		
 		status = BoardState.Moving;
 		
-		dead = true;
+		dropping = true;
 		// The growth starts at size 1 on the small layout and 0 on the large one.
 		animFadeCounter = 2 - key_resize;
 		fade_delta = fade_step;
@@ -673,13 +673,13 @@ public partial class GameBoard:Control
 		
 		for (int i = 0; i < points.Length; i++)
 		{
-			// Negating marks these cells for the shrink animation; Game_Tick then clears them.
+			// Negating marks these cells for the shrink animation; OnFadeTick then clears them.
 			map[points[i].X, points[i].Y] = -map[points[i].X, points[i].Y];
 		}
 		
 		status = BoardState.Moving;
 		
-		animFadeCounter = palleteSize;
+		animFadeCounter = ballSize;
 		fade_delta = -fade_step;
 		fadeTimer.Enabled = true;
 
@@ -690,15 +690,15 @@ public partial class GameBoard:Control
 	}
 	
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-	public void AddNewGame(EventHandler handler)
+	public void AddMenuRequested(EventHandler handler)
 	{
-		this.NewGame += handler;
+		this.MenuRequested += handler;
 	}
 	
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-	public void RemoveNewGame(EventHandler handler)
+	public void RemoveMenuRequested(EventHandler handler)
 	{
-		this.NewGame -= handler;
+		this.MenuRequested -= handler;
 	}
 	
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -716,7 +716,7 @@ public partial class GameBoard:Control
 	internal void DrawCounters()
 	{
 		// Covers the three "next ball" slots in the header.
-		Rectangle setup_area = new System.Drawing.Rectangle((boundWidth - cell_sz * 3) / 2, y0 - cell_sz - x0, palleteSize * 4, cell_sz);
+		Rectangle setup_area = new System.Drawing.Rectangle((boundWidth - cell_sz * 3) / 2, y0 - cell_sz - x0, ballSize * 4, cell_sz);
 		Redraw(setup_area);
 	}
 	

@@ -26,7 +26,7 @@ public class LinesForm : Form
 
 		menu.AddFinished(new EventHandler(OnNewGame));
 		menu.AddResumeRequested(new EventHandler(OnResume));
-		board.AddNewGame(new EventHandler(OnMenu));
+		board.AddMenuRequested(new EventHandler(OnMenu));
 		board.AddAnimationFinished(new EventHandler(OnBoardSettled));
 	}
 
