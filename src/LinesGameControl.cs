@@ -36,26 +36,26 @@ public class LinesGameControl : System.Windows.Forms.Control
 	//
 
 	//data
-	private Bitmap		logoBitmap		= null;
+	private Bitmap		backBuffer		= null;
 
 	private int			cellSize		= 0;
 	private int			xWidth			= 0;
-	private int			yWidth			= 7;
+	private int			itemCount		= 7;
 	private int			yOffset			= 0;
 
 	private int			windowWidth		= 0;
 	private int			windowHeight	= 0;
 	//high score
-	private int					highCurrentSelect	= -1;
-	private OnScreenKeyboard	highControl			= null;
-	private PageNavigator		text				= null;
-	private OptionsPanel		reg					= null;
+	private int					selectedItem		= -1;
+	private OnScreenKeyboard	keyboard			= null;
+	private PageNavigator		pages				= null;
+	private OptionsPanel		options				= null;
 	private ScoreTable			scores				= null;
 	private bool			keyPressed				= false;
 	//
 
 	private int				score		= 0;
-	private bool			registered  = false;
+	private bool			canContinue = false;
 	private GameState		state		= GameState.Menu;
 	private ScreenKind		currentScreen = ScreenKind.Board;
 
@@ -81,8 +81,8 @@ public class LinesGameControl : System.Windows.Forms.Control
 	
 	protected void OnCountdownTick(object sender, EventArgs e)
 	{
-		text.SetLayout(Phase.Countdown);
-		text.Lines[text.Lines.Length-1] = demoCount.ToString();
+		pages.SetLayout(Phase.Countdown);
+		pages.Lines[pages.Lines.Length-1] = demoCount.ToString();
 		RedrawRegion(base.Bounds);
 
 		demoCount--;
@@ -96,9 +96,9 @@ public class LinesGameControl : System.Windows.Forms.Control
 	public bool CanContinue
 	{
 		get
-		{return registered;}
+		{return canContinue;}
 		set
-		{registered = value;}
+		{canContinue = value;}
 	}
 
 	protected override void OnKeyDown(KeyEventArgs e)
@@ -106,7 +106,7 @@ public class LinesGameControl : System.Windows.Forms.Control
 		base.OnKeyDown (e);
 
 		if(state == GameState.EnterName || state == GameState.EnterCode)
-			highControl.HandleKeyDown(e);
+			keyboard.HandleKeyDown(e);
 	}
 
 	protected override void OnKeyUp(KeyEventArgs e)
@@ -114,14 +114,14 @@ public class LinesGameControl : System.Windows.Forms.Control
 		base.OnKeyUp (e);
 
 		if(state == GameState.EnterName || state == GameState.EnterCode)
-			highControl.HandleKeyUp(e);
+			keyboard.HandleKeyUp(e);
 	}
 
 	protected override void Dispose(bool disposing)
 	{
 		if(disposing)
 		{
-			logoBitmap.Dispose();
+			backBuffer.Dispose();
 		}
 
 		base.Dispose(disposing);
@@ -134,12 +134,12 @@ public class LinesGameControl : System.Windows.Forms.Control
 
 	public void RedrawRegion(Rectangle draw_area)
 	{
-		if(logoBitmap != null)
+		if(backBuffer != null)
 		{
-			Graphics grfx = Graphics.FromImage(logoBitmap);
+			Graphics grfx = Graphics.FromImage(backBuffer);
 			if(showCredits)
 			{
-				text.Draw(grfx, draw_area);
+				pages.Draw(grfx, draw_area);
 			}
 			else
 			{
@@ -150,16 +150,16 @@ public class LinesGameControl : System.Windows.Forms.Control
 					case GameState.Menu:
 					{
 						Point pnt = GetItemPoint(0);
-						if(registered == false)
+						if(canContinue == false)
 							grfx.DrawImage(GraphicsAssets.SelectButton0Inactive(), pnt.X, pnt.Y);
 						//----
-						if(highCurrentSelect >= 0)
+						if(selectedItem >= 0)
 						{
-							pnt = GetItemPoint(highCurrentSelect);
-							switch (highCurrentSelect)
+							pnt = GetItemPoint(selectedItem);
+							switch (selectedItem)
 							{
 								case 0:
-									if(registered == true)
+									if(canContinue == true)
 										grfx.DrawImage(GraphicsAssets.SelectButton0Pressed(), pnt.X, pnt.Y);
 									break;
 								case 1:
@@ -186,24 +186,24 @@ public class LinesGameControl : System.Windows.Forms.Control
 					}
 					case GameState.EnterName:
 					case GameState.EnterCode:
-						highControl.Draw(grfx, draw_area, keyPressed);
+						keyboard.Draw(grfx, draw_area, keyPressed);
 						break;
 					case GameState.Exiting:
-						reg.DrawOptions (grfx, draw_area);
+						options.DrawOptions (grfx, draw_area);
 						break;
 					case GameState.Dialog:
-						text.Draw (grfx, draw_area);
+						pages.Draw (grfx, draw_area);
 						break;
 				}
 
-				Brush blackBrush = new SolidBrush(Color.WhiteSmoke);
+				Brush textBrush = new SolidBrush(Color.WhiteSmoke);
 				try
 				{
-					grfx.DrawString("Lines " + AppSettings.Version + " " + GetRegistrationStatus(), smallFont, blackBrush,	5*ceil, windowHeight - grfx.MeasureString("M", smallFont).Height-1);
+					grfx.DrawString("Lines " + AppSettings.Version + " " + GetRegistrationStatus(), smallFont, textBrush,	5*ceil, windowHeight - grfx.MeasureString("M", smallFont).Height-1);
 				}
 				finally
 				{
-					blackBrush.Dispose();
+					textBrush.Dispose();
 				}
 			}
 			grfx.Dispose();
@@ -221,7 +221,7 @@ public class LinesGameControl : System.Windows.Forms.Control
 	{
 		Point pnt =		new Point(-1,-1);
 		pnt.X			= (windowWidth - xWidth)/2;
-		pnt.Y			= (int)((windowHeight - cellSize*yWidth*1.1f)/2 + i*cellSize*1.1)+cellSize/2;
+		pnt.Y			= (int)((windowHeight - cellSize*itemCount*1.1f)/2 + i*cellSize*1.1)+cellSize/2;
 		return pnt;
 	}
 
@@ -236,9 +236,9 @@ public class LinesGameControl : System.Windows.Forms.Control
 		cellSize = windowHeight/10;
 		xWidth = windowWidth*2/3;
 
-		if((object)logoBitmap != null) logoBitmap.Dispose();
-		logoBitmap = null;
-		logoBitmap = new Bitmap(base.Width, base.Height);
+		if(backBuffer != null) backBuffer.Dispose();
+		backBuffer = null;
+		backBuffer = new Bitmap(base.Width, base.Height);
 
 
 		int ceil = 1;
@@ -255,34 +255,34 @@ public class LinesGameControl : System.Windows.Forms.Control
 		}
 		this.ceil = (byte)ceil;
 		
-		int screemHeight = 18*ceil;
+		int lineHeight = 18*ceil;
 		yOffset = 200*ceil -ceil;
 
 		//high control
-		highControl = new OnScreenKeyboard(0, yOffset, windowWidth, 
-			GraphicsAssets.SelectKeyboardLower().Height,screemHeight,ceil,7*ceil);
-		highControl.AddKeyPressed(new OnScreenKeyboard.KeyPressHandler(OnKeyboardRedraw));
+		keyboard = new OnScreenKeyboard(0, yOffset, windowWidth, 
+			GraphicsAssets.SelectKeyboardLower().Height,lineHeight,ceil,7*ceil);
+		keyboard.AddKeyPressed(new OnScreenKeyboard.KeyPressHandler(OnKeyboardRedraw));
 		string []tt = {"Congratulations !", "You have a high score.","Please enter your name."};
-		highControl.captions = tt;
-		highControl.AddEntered(new EventHandler(DoWelcome));
+		keyboard.captions = tt;
+		keyboard.AddEntered(new EventHandler(OnKeyboardEntered));
 		//-
-		text = new PageNavigator(windowWidth, windowHeight);
-		text.SetLayout(Phase.Scores);
-		text.AddRedrawRequested(new OnScreenKeyboard.KeyPressHandler(OnPageRedraw));
-		text.AddPageSelected(new PageNavigator.PageSelectedHandler(DoMessage));
-		reg = new OptionsPanel(windowWidth, windowHeight, ceil, yDelta);
-		reg.AddRedraw(new OnScreenKeyboard.KeyPressHandler(OnOptionsRedraw));
-		reg.AddResultHandler(new PageNavigator.PageSelectedHandler(OnOptionsClosed));
+		pages = new PageNavigator(windowWidth, windowHeight);
+		pages.SetLayout(Phase.Scores);
+		pages.AddRedrawRequested(new OnScreenKeyboard.KeyPressHandler(OnPageRedraw));
+		pages.AddPageSelected(new PageNavigator.PageSelectedHandler(OnPageSelected));
+		options = new OptionsPanel(windowWidth, windowHeight, ceil, yDelta);
+		options.AddRedraw(new OnScreenKeyboard.KeyPressHandler(OnOptionsRedraw));
+		options.AddResultHandler(new PageNavigator.PageSelectedHandler(OnOptionsClosed));
 		//
 		scores = new ScoreTable();
-		if((object)smallFont != null) smallFont.Dispose();
+		if(smallFont != null) smallFont.Dispose();
 		
 		smallFont = new System.Drawing.Font("MS Sans Serif", 8);
 
 		RedrawRegion(base.Bounds);
 	}
 
-	private void DoMessage(object sender, PageSelectedEventArgs data)
+	private void OnPageSelected(object sender, PageSelectedEventArgs data)
 	{
 		if(AppSettings.SoundEnabled)
 		{
@@ -300,7 +300,7 @@ public class LinesGameControl : System.Windows.Forms.Control
 			case ScreenKind.Help:
 			case ScreenKind.RegistrationThanks:
 			case ScreenKind.RegistrationFailed:
-				if(data.Button == StepKind.Ok && text.IsLastPage())
+				if(data.Button == StepKind.Ok && pages.IsLastPage())
 				{
 					DoDrawing(GameState.Menu);
 				}
@@ -372,21 +372,21 @@ public class LinesGameControl : System.Windows.Forms.Control
 		DoDrawing(GameState.Menu);
 	}
 
-	private void DoWelcome(object sender, EventArgs data)
+	private void OnKeyboardEntered(object sender, EventArgs data)
 	{	
 		switch(state)
 		{
 			case GameState.EnterName:
 			{
-				scores.AddScore(new ScoreEntry(highControl.Text, score));
-				highControl.Text = "";
+				scores.AddScore(new ScoreEntry(keyboard.Text, score));
+				keyboard.Text = "";
 				DoDrawing(ScreenKind.HighScores);
 				break;
 			}
 			case GameState.EnterCode:
 			{
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-				bool valid = new RegistrationValidator().IsValidCode(highControl.Text, 0);
+				bool valid = new RegistrationValidator().IsValidCode(keyboard.Text, 0);
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 				DoDrawing(valid ? ScreenKind.RegistrationThanks : ScreenKind.RegistrationFailed); 
 				break;
@@ -423,14 +423,14 @@ public class LinesGameControl : System.Windows.Forms.Control
 			case GameState.Menu:
 				if(e.Button == MouseButtons.Left)
 				{
-					float itemNo = (e.Y - cellSize/2 - ((windowHeight - cellSize*yWidth*1.1f)/2))/(cellSize*1.1f);
+					float itemNo = (e.Y - cellSize/2 - ((windowHeight - cellSize*itemCount*1.1f)/2))/(cellSize*1.1f);
 					int mI = -1;
 					if(itemNo >= 0) mI = (int)itemNo;
 
-					if(e.X >= ((windowWidth - xWidth)/2) && e.X <= ((windowWidth - xWidth)/2 + xWidth) &&mI >= 0 && mI < yWidth)
+					if(e.X >= ((windowWidth - xWidth)/2) && e.X <= ((windowWidth - xWidth)/2 + xWidth) &&mI >= 0 && mI < itemCount)
 					{
-						if(mI == 0 && registered == false) return;
-						highCurrentSelect = mI;
+						if(mI == 0 && canContinue == false) return;
+						selectedItem = mI;
 						Point pnt = GetItemPoint(mI);
 						Rectangle clipRect = new Rectangle(pnt.X, pnt.Y, xWidth, cellSize);
 						RedrawRegion(clipRect);
@@ -441,19 +441,19 @@ public class LinesGameControl : System.Windows.Forms.Control
 			case GameState.EnterCode:
 				if(e.Button == MouseButtons.Left)
 				{
-					highControl.PressKey(e.X, e.Y);
+					keyboard.PressKey(e.X, e.Y);
 				}
 				break;
 			case GameState.Dialog:
 				if(e.Button == MouseButtons.Left)
 				{
-					text.HandleMouseDown(e.X, e.Y);
+					pages.HandleMouseDown(e.X, e.Y);
 				}
 				break;
 			case GameState.Exiting:
 				if(e.Button == MouseButtons.Left)
 				{
-					reg.HandleMouseDown(e.X, e.Y);
+					options.HandleMouseDown(e.X, e.Y);
 				}
 				break;
 		}
@@ -468,12 +468,12 @@ public class LinesGameControl : System.Windows.Forms.Control
 		switch(state)
 		{
 			case GameState.Menu:
-				if(highCurrentSelect >= 0)
+				if(selectedItem >= 0)
 				{
-					Point pnt = GetItemPoint(highCurrentSelect);
+					Point pnt = GetItemPoint(selectedItem);
 					Rectangle clipRect = new Rectangle(pnt.X, pnt.Y, xWidth, cellSize);
-					int toExec	= highCurrentSelect;
-					highCurrentSelect = -1;
+					int toExec	= selectedItem;
+					selectedItem = -1;
 					RedrawRegion(clipRect);
 					if(toExec >= 0)
 					{
@@ -484,7 +484,7 @@ public class LinesGameControl : System.Windows.Forms.Control
 						switch(toExec)
 						{
 							case 0:
-								if(resumeRequested != null && registered == true) resumeRequested(this, new EventArgs());
+								if(resumeRequested != null && canContinue == true) resumeRequested(this, new EventArgs());
 								break;
 							case 1:
 								if(finished != null)
@@ -523,19 +523,19 @@ public class LinesGameControl : System.Windows.Forms.Control
 			case GameState.EnterCode:
 				if(e.Button == MouseButtons.Left)
 				{
-					highControl.ReleaseKey(e.X, e.Y);
+					keyboard.ReleaseKey(e.X, e.Y);
 				}
 				break;
 			case GameState.Dialog:
 				if(e.Button == MouseButtons.Left)
 				{
-					text.HandleMouseUp(e.X, e.Y);
+					pages.HandleMouseUp(e.X, e.Y);
 				}
 				break;
 			case GameState.Exiting:
 				if(e.Button == MouseButtons.Left)
 				{
-					reg.HandleMouseUp(e.X, e.Y);
+					options.HandleMouseUp(e.X, e.Y);
 				}
 				break;
 		}
@@ -545,17 +545,16 @@ public class LinesGameControl : System.Windows.Forms.Control
 	#region Drawing routines
 	private void DoDrawing(ScreenKind dlg)
 	{
-		ScreenKind dd = dlg;
-		switch(dd)
+		switch(dlg)
 		{
 			case ScreenKind.ConfirmNewGame:
 				state = GameState.Dialog;
 				currentScreen = ScreenKind.ConfirmNewGame;
-				text.SetLayout(Phase.Question);
+				pages.SetLayout(Phase.Question);
 				string []newgame = {"All game progress will be lost.",
 								   "Are you sure want",
 								   "to start new game ?"};
-				text.SetLines(newgame);
+				pages.SetLines(newgame);
 				RedrawRegion(base.ClientRectangle);
 				break;
 
@@ -563,50 +562,50 @@ public class LinesGameControl : System.Windows.Forms.Control
 				state = GameState.Dialog;
 				currentScreen = ScreenKind.ConfirmExit;
 				string []exitgame = {"Are you sure want","to exit game ?"};
-				text.SetLines(exitgame);
-				text.SetLayout(Phase.Question);
+				pages.SetLines(exitgame);
+				pages.SetLayout(Phase.Question);
 				RedrawRegion(base.ClientRectangle);
 				break;
 
 			case ScreenKind.RegistrationThanks:
 				state = GameState.Dialog;
-				text.SetLayout(Phase.Message);
+				pages.SetLayout(Phase.Message);
 				currentScreen = ScreenKind.RegistrationThanks;
 				string []notreg = {"Thanks for your registration.","Enjoy the game."};
-				text.SetLines(notreg);
+				pages.SetLines(notreg);
 				RedrawRegion(base.ClientRectangle);
 				break;
 			
 			case ScreenKind.RegistrationFailed:
 				state = GameState.Dialog;
-				text.SetLayout(Phase.Message);
+				pages.SetLayout(Phase.Message);
 				currentScreen = ScreenKind.RegistrationFailed;
 				string []nt = {"Registration code is incorrect.",
 								   "Please try again."};
-				text.SetLines(nt);
+				pages.SetLines(nt);
 				RedrawRegion(base.ClientRectangle);
 				break;
 
 			case ScreenKind.HighScores:
 				state = GameState.Dialog;
-				text.SetLayout(Phase.Scores);
+				pages.SetLayout(Phase.Scores);
 				currentScreen = ScreenKind.HighScores;
-				text.SetLines(scores.FormatEntries());
+				pages.SetLines(scores.FormatEntries());
 				RedrawRegion(base.ClientRectangle);
 				break;
 
 			case ScreenKind.GameOver:
 				state = GameState.Dialog;
-				text.SetLayout(Phase.Message);
+				pages.SetLayout(Phase.Message);
 				currentScreen = ScreenKind.GameOver;
 				string []gover1 = {"Game over","Your score is " + score.ToString()};
-				text.SetLines(gover1);
+				pages.SetLines(gover1);
 				RedrawRegion(base.ClientRectangle);
 				break;
 
 			case ScreenKind.Help:
 				state = GameState.Dialog;
-				text.SetLayout(Phase.Message);
+				pages.SetLayout(Phase.Message);
 				currentScreen = ScreenKind.Help;
 				string []help1 = {"Help (1/2)","Each turn, three randomly colored",
 								  "balls appears on the board. You",
@@ -626,7 +625,7 @@ public class LinesGameControl : System.Windows.Forms.Control
 								  "be awarded by extra score points.",
 								  "The game is over, when the entire ",
 								  "board is filled with balls."};
-				text.SetLines(help1);
+				pages.SetLines(help1);
 			
 				RedrawRegion(base.ClientRectangle);
 				break;
@@ -635,10 +634,7 @@ public class LinesGameControl : System.Windows.Forms.Control
 
 	private void DoDrawing(GameState diag)
 	{
-		GameState st = diag;
-		string [] ss;
-		string [] dd;
-		switch(st)
+		switch(diag)
 		{
 			case GameState.Menu:
 				state = GameState.Menu;
@@ -648,28 +644,26 @@ public class LinesGameControl : System.Windows.Forms.Control
 
 			case GameState.EnterCode:
 				state = GameState.EnterCode;
-				string [] sss = 
+				string [] codeCaptions = 
 						{
 							"Please enter",
 							"your registration code,",
 							"and press enter."
 						};
-				ss = sss;
-				highControl.Text = String.Empty;
-				highControl.captions = ss;
+				keyboard.Text = String.Empty;
+				keyboard.captions = codeCaptions;
 				RedrawRegion(base.ClientRectangle);
 				break;
 			case GameState.EnterName:
 				state = GameState.EnterName;
-				string [] sssf = 
+				string [] nameCaptions = 
 						{
 							"Congratulations !",
 							"You have a high score.",
 							"Please enter your name."
 						};
-				dd = sssf;
-				highControl.captions = dd;
-				highControl.Text = String.Empty;
+				keyboard.captions = nameCaptions;
+				keyboard.Text = String.Empty;
 				RedrawRegion(base.ClientRectangle);
 				break;
 			case GameState.Exiting:
@@ -806,7 +800,7 @@ public class LinesGameControl : System.Windows.Forms.Control
 	//
 	protected override void OnPaint(PaintEventArgs e)
 	{
-		e.Graphics.DrawImage	(logoBitmap,
+		e.Graphics.DrawImage	(backBuffer,
 								e.ClipRectangle.Left, e.ClipRectangle.Top,
 								e.ClipRectangle,
 								GraphicsUnit.Pixel);

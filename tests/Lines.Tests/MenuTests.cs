@@ -20,7 +20,7 @@ public class MenuTests
 
 	LinesGameControl.GameState State { get { return Ui.Get<LinesGameControl.GameState>(menu, "state"); } }
 	LinesGameControl.ScreenKind Screen { get { return Ui.Get<LinesGameControl.ScreenKind>(menu, "currentScreen"); } }
-	string[] Lines { get { return Ui.Get<PageNavigator>(menu, "text").Lines; } }
+	string[] Lines { get { return Ui.Get<PageNavigator>(menu, "pages").Lines; } }
 	void Ok() { Ui.Click(menu, 240, 560); }
 	void Yes() { Ui.Click(menu, 150, 560); }
 	void No() { Ui.Click(menu, 300, 560); }
@@ -89,7 +89,7 @@ public class MenuTests
 		Start();
 		menu.SetScoreAndShowGameOver(1500);
 		Ok();
-		OnScreenKeyboard keyboard = Ui.Get<OnScreenKeyboard>(menu, "highControl");
+		OnScreenKeyboard keyboard = Ui.Get<OnScreenKeyboard>(menu, "keyboard");
 		Ui.Click(menu, 34 + 6 * 42 + 20, 398 + 40 + 20);
 		Ui.Click(menu, 40, 398 + 120 + 20);
 		Ui.Key(menu, Keys.O);
@@ -158,7 +158,7 @@ public class MenuTests
 		Assert.Equal(LinesGameControl.ScreenKind.Help, Screen);
 		Ok();
 		Assert.Equal(LinesGameControl.ScreenKind.Help, Screen);
-		Assert.True(Ui.Get<PageNavigator>(menu, "text").IsLastPage());
+		Assert.True(Ui.Get<PageNavigator>(menu, "pages").IsLastPage());
 		Ok();
 		Assert.Equal(LinesGameControl.GameState.Menu, State);
 		form.Close();
