@@ -7,8 +7,8 @@ public class OnScreenKeyboard
 {
 	private Rectangle boundaries;
 	private int key_sz;
-	private int line;
-	private int column;
+	private int lineHeight;
+	private int keyGap;
 	private Point key;
 	private char key_pressed;
 	private Rectangle key_area;
@@ -29,8 +29,8 @@ public class OnScreenKeyboard
 	private string answer = "";
 	
 	public string[] captions;
-	private int msgColumn;
-	private int msgLine;
+	private int captionTop;
+	private int answerTop;
 	
 	private bool caps = false;
 	
@@ -39,19 +39,19 @@ public class OnScreenKeyboard
 	
 	private EventHandler OkPress;
 	
-	public OnScreenKeyboard(int x, int y, int width, int height, int line, int column, int margin)
+	public OnScreenKeyboard(int x, int y, int width, int height, int lineHeight, int keyGap, int margin)
 	{
 		boundaries = new Rectangle(x, y, width, height);
 		// Four rows of square keys fill the keyboard image.
 		key_sz = height / 4;
-		this.line = line;
-		this.column = column;
+		this.lineHeight = lineHeight;
+		this.keyGap = keyGap;
 		// Rows 1 and 2 are indented by half a key and a key. Row 3's space bar starts right of the
-		// shift key that GetKeyArea puts at line / 3.
-		start_x = new int[] { margin, margin + key_sz / 2, margin + key_sz, line / 3 + key_sz * 5 / 3 + column };
+		// shift key that GetKeyArea puts at lineHeight / 3.
+		start_x = new int[] { margin, margin + key_sz / 2, margin + key_sz, lineHeight / 3 + key_sz * 5 / 3 + keyGap };
 		// The caption field holds six text lines above the keyboard; the answer is two lines up.
-		msgColumn = y - 6 * line;
-		msgLine = y - 2 * line;
+		captionTop = y - 6 * lineHeight;
+		answerTop = y - 2 * lineHeight;
 	}
 	
 	public string Text
@@ -67,23 +67,23 @@ public class OnScreenKeyboard
 		if (boundaries.Top < this.boundaries.Top)
 		{
 			Rectangle boundaries1 = new Rectangle(boundaries.X, boundaries.Y, boundaries.Width, boundaries.Height);
-			// msgColumn is the top of the field image on screen. The source rectangle is shifted
+			// captionTop is the top of the field image on screen. The source rectangle is shifted
 			// up by it, so that drawing starts at row 0 of the image.
-			if (boundaries1.Y < msgColumn)
-				boundaries1.Y = msgColumn;
+			if (boundaries1.Y < captionTop)
+				boundaries1.Y = captionTop;
 			boundaries1.Height = this.boundaries.Top - boundaries1.Top;
-			Rectangle rectangle1 = new Rectangle(boundaries1.X, boundaries1.Y - msgColumn, boundaries1.Width, boundaries1.Height);
+			Rectangle rectangle1 = new Rectangle(boundaries1.X, boundaries1.Y - captionTop, boundaries1.Width, boundaries1.Height);
 			grfx.DrawImage(GraphicsAssets.SelectAboveKeyboardField(), boundaries1, rectangle1, GraphicsUnit.Pixel);
 			
 			// draw lines
 			for (int i = 0; i < captions.Length; i++)
 			{
-				BitmapText.DrawText(grfx, captions[i], new Point((GraphicsAssets.SelectAboveKeyboardField().Width - BitmapText.MeasureText(captions[i])) / 2, msgColumn + BitmapText.GetGlyphHeight()/2 + BitmapText.GetGlyphHeight() * i));
+				BitmapText.DrawText(grfx, captions[i], new Point((GraphicsAssets.SelectAboveKeyboardField().Width - BitmapText.MeasureText(captions[i])) / 2, captionTop + BitmapText.GetGlyphHeight()/2 + BitmapText.GetGlyphHeight() * i));
 			}
 			
 			// The underscore serves as the cursor at the end of the typed text.
 			string answer1 = answer + "_";
-			BitmapText.DrawText(grfx, answer1, new Point((GraphicsAssets.SelectAboveKeyboardField().Width - BitmapText.MeasureText(answer1)) / 2, msgLine));
+			BitmapText.DrawText(grfx, answer1, new Point((GraphicsAssets.SelectAboveKeyboardField().Width - BitmapText.MeasureText(answer1)) / 2, answerTop));
 		}
 		
 		Rectangle clip = new Rectangle(Math.Max(boundaries.X, this.boundaries.X),
@@ -189,15 +189,15 @@ public class OnScreenKeyboard
 				}
 		}
 		
-		// Redraws only the answer line. msgLine is made relative to the keyboard top so the area
+		// Redraws only the answer line. answerTop is made relative to the keyboard top so the area
 		// lines up with the other redraw areas.
 		if (repaint && KeyPress != null)
-			KeyPress(this, new RedrawEventArgs(false, new Rectangle(0, msgLine - boundaries.Top, GraphicsAssets.SelectLetters().Width, GraphicsAssets.SelectLetters().Height)));
+			KeyPress(this, new RedrawEventArgs(false, new Rectangle(0, answerTop - boundaries.Top, GraphicsAssets.SelectLetters().Width, GraphicsAssets.SelectLetters().Height)));
 	}
 	
 	public void PressKey(int x, int y)
 	{
-		key = NativeGetPointWhere(x, y);
+		key = GetKeyWhere(x, y);
 		
 		if (key.X >= 0 && key.Y >= 0)
 		{
@@ -226,20 +226,20 @@ public class OnScreenKeyboard
 			case '|':
 				result.Y = point.Y * key_sz;
 				// Enter covers the last two key slots of its row.
-				result.X = start_x[point.Y] + (low_keys[point.Y].Length - 2) * (key_sz + column) + column;
-				result.Width = (key_sz + column) * 2;
+				result.X = start_x[point.Y] + (low_keys[point.Y].Length - 2) * (key_sz + keyGap) + keyGap;
+				result.Width = (key_sz + keyGap) * 2;
 				result.Height = key_sz;
 				break;
 			case '`':
 				// The shift key sits in row 3, left of the space bar.
 				result.Y = 3 * key_sz;
-				result.X = line / 3;
+				result.X = lineHeight / 3;
 				result.Width = key_sz * 5 / 3;
 				result.Height = key_sz;
 				break;
 			default:
 				result.Y = point.Y * key_sz;
-				result.X = start_x[point.Y] + point.X * (key_sz + column);
+				result.X = start_x[point.Y] + point.X * (key_sz + keyGap);
 				result.Width = key_sz;
 				result.Height = key_sz;
 				break;
@@ -272,7 +272,7 @@ public class OnScreenKeyboard
 		{
 			int index = keys[row].IndexOf(key_char);
 			if (key_char != '\0' && index >= 0)
-				PressKey(boundaries.X + start_x[row] + index * (key_sz + column) + key_sz / 2, boundaries.Y + row * key_sz + key_sz / 2);
+				PressKey(boundaries.X + start_x[row] + index * (key_sz + keyGap) + key_sz / 2, boundaries.Y + row * key_sz + key_sz / 2);
 		}
 	}
 	
@@ -284,7 +284,7 @@ public class OnScreenKeyboard
 	/// <summary>
 	/// Mouse position to internal coordinates in virtual keyboard.
 	/// </summary>
-	private Point NativeGetPointWhere(int x, int y)
+	private Point GetKeyWhere(int x, int y)
 	{
 		int mPosX = x - boundaries.X;
 		int mPosY = y - boundaries.Y;
@@ -297,11 +297,11 @@ public class OnScreenKeyboard
 		if (result.Y > 3 || mPosY < 0)
 			return new Point(-1, -1);
 		
-		result.X = (mPosX - start_x[result.Y]) / (key_sz + column);
+		result.X = (mPosX - start_x[result.Y]) / (key_sz + keyGap);
 		
 		// A press left of row 3's first key, but not in the left margin, is the shift key. It is
 		// reported as the marker point (100, 100), which GetKeyCharWhere maps to '`'.
-		if (result.Y == 3 && mPosX < start_x[result.Y] - column && mPosX > column)
+		if (result.Y == 3 && mPosX < start_x[result.Y] - keyGap && mPosX > keyGap)
 		{
 			return new Point(100, 100); //special key
 		}
