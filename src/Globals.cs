@@ -54,7 +54,7 @@ public class AppSettings
         if (Environment.OSVersion.Platform != PlatformID.WinCE)
             Dpi = 192;
         else
-            Dpi = GetDeviceCaps((System.IntPtr)0, 88);
+            Dpi = GetDeviceCaps(IntPtr.Zero, 88);
 
         // IsStandardDpi is true only for exactly 96, so every non-WinCE run reports a non-standard
         // density.
@@ -117,7 +117,7 @@ public class SoundClip
     }
     public SoundClip(string name)
     {
-        String asmName = Assembly.GetExecutingAssembly().GetName().Name.ToString();
+        String asmName = Assembly.GetExecutingAssembly().GetName().Name;
         // Manifest names are "<assembly name>.<name>". If nothing matches, s is null and the next
         // line throws.
         Stream s = Assembly.GetExecutingAssembly().GetManifestResourceStream(asmName + "." + name);

@@ -77,16 +77,14 @@ public class ScoreTable
 				if ((reader.NodeType == XmlNodeType.Element) && 
 					(reader.Name == "Player"))
 				{
-					ScoreEntry number;
-					number = new ScoreEntry();
+					ScoreEntry entry = new ScoreEntry();
 					// A Player element needs at least two attributes to be read; elements with
 					// fewer, or without a whole-number Score, are skipped.
 					if (reader.AttributeCount > 1)
 					{
-						number.PlayerName = reader.GetAttribute("Name");
-						string res1 = reader.GetAttribute("Score");
-						if (int.TryParse(res1, out number.Score))
-							list.Add(number);
+						entry.PlayerName = reader.GetAttribute("Name");
+						if (int.TryParse(reader.GetAttribute("Score"), out entry.Score))
+							list.Add(entry);
 					}
 				}
 			}
@@ -132,7 +130,7 @@ public class ScoreTable
 		// Compares against the tenth entry, or the last one if the list is shorter. The score must
 		// be strictly higher, so a tie with the lowest entry does not qualify. After LoadScores
 		// the list holds at least five entries, so the index is never negative.
-		int count = Math.Min(10, list.Count);
+		int count = Math.Min(AppSettings.MaxHighScores, list.Count);
 		int lowest = ((ScoreEntry) list[count - 1]).Score;
 		return (score > lowest);
 	}
@@ -144,7 +142,7 @@ public class ScoreTable
 		// so with equal scores which one is dropped is not fixed.
 		list.Sort(new ScoreComparer());
 		
-		while (list.Count > 10) 
+		while (list.Count > AppSettings.MaxHighScores) 
 			list.RemoveAt(list.Count - 1);
 	}
 	
