@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Picks each image from one of two resource sets: LocalizedResources when
@@ -39,7 +38,6 @@ public class GraphicsAssets
   {
   }
 
-  [SpecialName]
   internal static Bitmap SelectAboveKeyboardField()
   {
     // Each selector reads the flag on every call, so a change to IsStandardDpi takes effect on the
@@ -49,7 +47,6 @@ public class GraphicsAssets
     return ImageResources.GetAboveKeyboardFieldImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectBackground()
   {
     if (AppSettings.IsStandardDpi)
@@ -57,7 +54,6 @@ public class GraphicsAssets
     return ImageResources.GetBackgroundImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectBalls()
   {
     if (AppSettings.IsStandardDpi)
@@ -65,7 +61,6 @@ public class GraphicsAssets
     return ImageResources.GetBallsImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectButton0Inactive()
   {
     if (AppSettings.IsStandardDpi)
@@ -73,7 +68,6 @@ public class GraphicsAssets
     return ImageResources.GetButton0InactiveImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectButton0Pressed()
   {
     if (AppSettings.IsStandardDpi)
@@ -81,7 +75,6 @@ public class GraphicsAssets
     return ImageResources.GetButton0PressedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectButton1Pressed()
   {
     if (AppSettings.IsStandardDpi)
@@ -89,7 +82,6 @@ public class GraphicsAssets
     return ImageResources.GetButton1PressedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectButton2Pressed()
   {
     if (AppSettings.IsStandardDpi)
@@ -97,7 +89,6 @@ public class GraphicsAssets
     return ImageResources.GetButton2PressedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectButton3Pressed()
   {
     if (AppSettings.IsStandardDpi)
@@ -105,7 +96,6 @@ public class GraphicsAssets
     return ImageResources.GetButton3PressedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectButton4Pressed()
   {
     if (AppSettings.IsStandardDpi)
@@ -113,7 +103,6 @@ public class GraphicsAssets
     return ImageResources.GetButton4PressedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectButton5Pressed()
   {
     if (AppSettings.IsStandardDpi)
@@ -121,7 +110,6 @@ public class GraphicsAssets
     return ImageResources.GetButton5PressedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectButton6Pressed()
   {
     if (AppSettings.IsStandardDpi)
@@ -129,7 +117,6 @@ public class GraphicsAssets
     return ImageResources.GetButton6PressedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectCheckedRadio()
   {
     if (AppSettings.IsStandardDpi)
@@ -137,7 +124,6 @@ public class GraphicsAssets
     return ImageResources.GetCheckedRadioImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectCheckedState()
   {
     if (AppSettings.IsStandardDpi)
@@ -145,7 +131,6 @@ public class GraphicsAssets
     return ImageResources.GetCheckedStateImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectDigits()
   {
     if (AppSettings.IsStandardDpi)
@@ -153,7 +138,6 @@ public class GraphicsAssets
     return ImageResources.GetDigitsImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectHiScoreHeader()
   {
     if (AppSettings.IsStandardDpi)
@@ -161,7 +145,6 @@ public class GraphicsAssets
     return ImageResources.GetHiScoreHeaderImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectKeyboardHigher()
   {
     if (AppSettings.IsStandardDpi)
@@ -169,7 +152,6 @@ public class GraphicsAssets
     return ImageResources.GetKeyboardHigherImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectKeyboardHigherPushed()
   {
     if (AppSettings.IsStandardDpi)
@@ -177,7 +159,6 @@ public class GraphicsAssets
     return ImageResources.GetKeyboardHigherPushedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectKeyboardLower()
   {
     if (AppSettings.IsStandardDpi)
@@ -185,7 +166,6 @@ public class GraphicsAssets
     return ImageResources.GetKeyboardLowerImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectKeyboardLowerPushed()
   {
     if (AppSettings.IsStandardDpi)
@@ -193,7 +173,6 @@ public class GraphicsAssets
     return ImageResources.GetKeyboardLowerPushedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectLetters()
   {
     if (AppSettings.IsStandardDpi)
@@ -201,7 +180,6 @@ public class GraphicsAssets
     return ImageResources.GetLettersImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectMenu()
   {
     if (AppSettings.IsStandardDpi)
@@ -209,7 +187,6 @@ public class GraphicsAssets
     return ImageResources.GetMenuImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectMenuPressed()
   {
     if (AppSettings.IsStandardDpi)
@@ -217,7 +194,6 @@ public class GraphicsAssets
     return ImageResources.GetMenuPressedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectUndoInactive()
   {
     if (AppSettings.IsStandardDpi)
@@ -225,7 +201,6 @@ public class GraphicsAssets
     return ImageResources.GetUndoInactiveImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectUndoPressed()
   {
     if (AppSettings.IsStandardDpi)
@@ -233,7 +208,6 @@ public class GraphicsAssets
     return ImageResources.GetUndoPressedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectNoButton()
   {
     if (AppSettings.IsStandardDpi)
@@ -241,7 +215,6 @@ public class GraphicsAssets
     return ImageResources.GetNoButtonImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectNoButtonPressed()
   {
     if (AppSettings.IsStandardDpi)
@@ -249,7 +222,6 @@ public class GraphicsAssets
     return ImageResources.GetNoButtonPressedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectOkButton()
   {
     if (AppSettings.IsStandardDpi)
@@ -257,7 +229,6 @@ public class GraphicsAssets
     return ImageResources.GetOkButtonImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectOkButtonPressed()
   {
     if (AppSettings.IsStandardDpi)
@@ -265,7 +236,6 @@ public class GraphicsAssets
     return ImageResources.GetOkButtonPressedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectNextButton()
   {
     if (AppSettings.IsStandardDpi)
@@ -273,7 +243,6 @@ public class GraphicsAssets
     return ImageResources.GetNextButtonImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectNextButtonPressed()
   {
     if (AppSettings.IsStandardDpi)
@@ -281,7 +250,6 @@ public class GraphicsAssets
     return ImageResources.GetNextButtonPressedImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectOptionsField()
   {
     if (AppSettings.IsStandardDpi)
@@ -289,7 +257,6 @@ public class GraphicsAssets
     return ImageResources.GetOptionsFieldImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectQuestionField()
   {
     if (AppSettings.IsStandardDpi)
@@ -297,7 +264,6 @@ public class GraphicsAssets
     return ImageResources.GetQuestionFieldImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectYesButton()
   {
     if (AppSettings.IsStandardDpi)
@@ -305,7 +271,6 @@ public class GraphicsAssets
     return ImageResources.GetYesButtonImage();
   }
 
-  [SpecialName]
   internal static Bitmap SelectYesButtonPressed()
   {
     if (AppSettings.IsStandardDpi)
@@ -316,7 +281,6 @@ public class GraphicsAssets
   /// <summary>
   /// Returns the static array as it is, so it can be null if nothing has assigned it.
   /// </summary>
-  [SpecialName]
   internal static byte[] SelectGlyphWidths()
   {
     if (AppSettings.IsStandardDpi)
@@ -324,7 +288,6 @@ public class GraphicsAssets
     return GraphicsAssets.HighDpiGlyphWidths;
   }
 
-  [SpecialName]
   internal static short[] SelectGlyphOffsets()
   {
     if (AppSettings.IsStandardDpi)
@@ -335,7 +298,6 @@ public class GraphicsAssets
   /// <summary>
   /// The icon always comes from LocalizedResources, whatever the DPI setting.
   /// </summary>
-  [SpecialName]
   internal static Icon GetLinesIcon()
   {
     return LocalizedResources.GetLinesIcon();

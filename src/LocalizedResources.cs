@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Globalization;
 using System.Resources;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Strongly typed access to the embedded resource set named below. Each getter casts the stored
@@ -20,7 +19,6 @@ internal class LocalizedResources
   /// The manager is created lazily on first use; the check is not locked, so two threads racing
   /// here may each build one, and the last one assigned is kept.
   /// </summary>
-  [SpecialName]
   internal static ResourceManager GetResourceManager()
   {
     if (LocalizedResources.resourceMan == null)
@@ -36,7 +34,6 @@ internal class LocalizedResources
   /// <summary>
   /// A null culture, the default, makes lookups use the current UI culture.
   /// </summary>
-  [SpecialName]
   internal static CultureInfo GetCulture()
   {
     return LocalizedResources.resourceCulture;
@@ -46,153 +43,131 @@ internal class LocalizedResources
   /// Setting the culture affects every later lookup in this class, because all getters pass the
   /// shared field.
   /// </summary>
-  [SpecialName]
   internal static void SetCulture(CultureInfo value)
   {
     LocalizedResources.resourceCulture = value;
   }
 
-  [SpecialName]
   internal static Bitmap GetAboveKeyboardField()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("AboveKeyboardField", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetBackground()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("Background", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetBalls()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("Balls", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetButton0Inactive()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("Button0Inactive", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetButton0Pressed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("Button0Pressed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetButton1Pressed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("Button1Pressed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetButton2Pressed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("Button2Pressed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetButton3Pressed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("Button3Pressed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetButton4Pressed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("Button4Pressed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetButton5Pressed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("Button5Pressed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetButton6Pressed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("Button6Pressed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetCheckedRadio()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("CheckedRadio", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetCheckedState()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("CheckedState", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetDigits()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("Digits", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetHiScoreHeader()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("HiScoreHeader", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetKeyboardHigher()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("KeyboardHigher", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetKeyboardHigherPushed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("KeyboardHigherPushed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetKeyboardLower()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("KeyboardLower", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetKeyboardLowerPushed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("KeyboardLowerPushed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetLetters()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("Letters", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Icon GetLinesIcon()
   {
     // The lowercase key "lines" must match the entry name in the resource file exactly.
@@ -200,98 +175,84 @@ internal class LocalizedResources
     return (Icon) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetMenu()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("Menu", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetMenuPressed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("MenuPressed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetNextButton()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("NextButton", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetNextButtonPressed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("NextButtonPressed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetNoButton()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("NoButton", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetNoButtonPressed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("NoButtonPressed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetOkButton()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("OkButton", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetOkButtonPressed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("OkButtonPressed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetOptionsField()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("OptionsField", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetQuestionField()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("QuestionField", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetUndoInactive()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("UndoInactive", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetUndoPressed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("UndoPressed", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetYesButton()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("YesButton", LocalizedResources.resourceCulture);
     return (Bitmap) @object;
   }
 
-  [SpecialName]
   internal static Bitmap GetYesButtonPressed()
   {
     object @object = LocalizedResources.GetResourceManager().GetObject("YesButtonPressed", LocalizedResources.resourceCulture);

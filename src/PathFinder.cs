@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 /* Usage:
     PathFinder p=new PathFinder(Board, board_size_x, board_size_y);
     ArrayList By=p.FindPath(new Point(from_x, from_y), new Point(to_x, to_y));
